@@ -64,10 +64,13 @@ namespace game
 			return list.Size() > 0 ? (Shelf) list.ElementAt(0) : null;
 		}
 
-		/// <summary>The shelves that cover cell (x, z).</summary>
+		/// <summary>The shelves that cover cell (x, z), then those whose front is used from it.</summary>
 		public static FastVector SetShelfListFromAddress(int x, int z, Map map)
 		{
 			FastVector list = new FastVector();
+			FastVector front = new FastVector();
+			Vec3 pos = new Vec3();
+			int[] address2 = new int[2];
 			for (int i = 0; i < map.shelfList_.Size(); i++)
 			{
 				Shelf sh = (Shelf) map.shelfList_.ElementAt(i);
@@ -75,6 +78,19 @@ namespace game
 				{
 					list.AddElement(sh);
 				}
+				for (int j = 0; j < 2; j++)
+				{
+					UserData.ConvertGlobalToAddress2(sh.GetSidePos(sh.direct_, j, pos), address2);
+					if (address2[0] == x && address2[1] == z)
+					{
+						front.AddElement(sh);
+						break;
+					}
+				}
+			}
+			for (int i = 0; i < front.Size(); i++)
+			{
+				list.AddElement(front.ElementAt(i));
 			}
 			return list;
 		}
