@@ -33,6 +33,7 @@ namespace main
 		public static AppData Start(string dataPath, string scenarioPath)
 		{
 			AppData apdat = new AppData();
+			SetSeed(DEFAULT_SEED);
 			apdat.LoadData(dataPath);
 			apdat.udat_ = new UserData(apdat);
 			apdat.frmGame_ = new FrmGame(apdat);

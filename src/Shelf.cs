@@ -15,7 +15,9 @@ namespace game
 		public static readonly int[] BYDP_EFF_ANIME = {10, 20};
 		public static readonly int[] EFF_COOKGENERATE_ANIME = {20, 60};
 		/// <summary>Kitchen points that make one dish.</summary>
-		public const int COOK_POINT = 100;
+		public const int COOK_POINT = 50;
+		/// <summary>Frames a serving counter stays open (state 2) once a clerk opened it.</summary>
+		public const int SERVE_TIME = 300;
 		public const int BICYCLE_MAX = 6;
 
 		public int uid_;
@@ -210,10 +212,51 @@ namespace game
 			return ++cookUniqueId_;
 		}
 
-		/// <summary>One frame of the shelf's own counters.</summary>
+		/// <summary>
+		/// One frame of the shelf's own counters: the kitchen's points counting up and turning into
+		/// dishes, dishes cooking until cooked (state 1), and a serving counter's serving ending.
+		/// </summary>
 		public void Update()
 		{
 			stateCnt_++;
+			if (backyardP_[0] == Human.MODE_STATECOUNTUP)
+			{
+				int len = BYDP_EFF_ANIME[BYDP_EFF_ANIME.Length - 1];
+				backyardP_[1]++;
+				backyardP_[2] = AppData.RateConvert(backyardP_[1], 0, len, backyardP_[3], backyardP_[4], true);
+				if (backyardP_[1] >= len)
+				{
+					backyardP_[0] = 0;
+				}
+				while (backyardP_[2] >= COOK_POINT)
+				{
+					backyardP_[2] -= COOK_POINT;
+					backyardP_[4] -= COOK_POINT;
+					backyardP_[3] -= COOK_POINT;
+					cookList_.AddElement(new int[]{Human.COOK_NOWCOOKING, 0, GetCookUniqueId(), backyardP_[5], backyardP_[5], 1, 1, 50, 1});
+				}
+			}
+			for (int i = 0; i < cookList_.Size(); i++)
+			{
+				int[] cook = (int[]) cookList_.ElementAt(i);
+				if (cook[0] == Human.COOK_NOWCOOKING && ++cook[1] >= EFF_COOKGENERATE_ANIME[EFF_COOKGENERATE_ANIME.Length - 1])
+				{
+					cook[0] = 1;
+				}
+			}
+			int sp = shelfData_.GetMapchipData().spShelfInfo_;
+			if (sp != 19 && sp != 20 && ((state_ == 2 && stateCnt_ >= SERVE_TIME) || (state_ == 3 && stateCnt_ >= Human.CHARA_FUKIDASHI_TIME)))
+			{
+				for (int i = 0; i < map_.humans_.Size(); i++)
+				{
+					Human h = (Human) map_.humans_.ElementAt(i);
+					if (h.workId_ == 4 && h.taskState_ == Human.TASKSTATE_PARTTIMEWORK && GetShelfFromTaskShelf(h, map_) == this)
+					{
+						h.ChangeWorkPhase(state_ == 2 ? 11 : 29);
+					}
+				}
+				ChangeState(state_ == 2 ? 3 : 0);
+			}
 			if (chairCnt_ > 0)
 			{
 				chairCnt_--;

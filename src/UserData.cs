@@ -142,11 +142,8 @@ namespace main
 					Human clerk = NewHuman(map, Human.CHARATYPE_CLERK, v[1], v[2], v[3]);
 					clerk.homePos_.Set(clerk.pos_);
 					clerk.guestData_.lv_ = v[4];
-					for (int i = 0; i < clerk.guestData_.param_.Length; i++)
-					{
-						clerk.guestData_.param_[i] = v[5 + i];
-						clerk.guestData_.workPolicy_[i % clerk.guestData_.workPolicy_.Length] = v[5 + i];
-					}
+					clerk.guestData_.param_ = v[5..10];
+					clerk.guestData_.workPolicy_ = v[5..8];
 					clerk.guestData_.physical_ = Key(w, "physical", GuestData.PHYSICAL_MAX);
 					clerk.guestData_.teamWork_[1] = Key(w, "teamwork", 0);
 					new Group(new Human[]{clerk});
@@ -230,6 +227,10 @@ namespace main
 				clerk.work_address2_[0] = int.Parse(w[4]);
 				clerk.work_address2_[1] = int.Parse(w[5]);
 				clerk.work_shelf_ = map.GetShlefFormUid(Key(w, "shelf", Human.SHELFUID_NULL));
+				if (clerk.work_shelf_ != null && clerk.work_shelf_.cookList_.Size() > 0)
+				{
+					clerk.work_ary_ = (int[]) clerk.work_shelf_.cookList_.ElementAt(0);
+				}
 				for (int i = 0; i < map.humans_.Size(); i++)
 				{
 					Human h = (Human) map.humans_.ElementAt(i);

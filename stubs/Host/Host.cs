@@ -68,6 +68,8 @@ static class Host
 			v[k + "state"] = sh.state_.ToString();
 			v[k + "item"] = string.Join(",", sh.itemParam_);
 			v[k + "cook list"] = Cook(sh);
+			v[k + "points"] = sh.backyardP_[2].ToString();
+			v[k + "chair"] = sh.chairCnt_ > 0 ? "moving, side " + sh.chairSide_ : "still";
 			v[k + "line"] = Line(sh.userGroupList_);
 			v[k + "bicycles"] = sh.bicycleNum_.ToString();
 			v[k + "uses"] = sh.useCount_.ToString();

@@ -3,6 +3,9 @@ using System.IO;
 using game;
 using main;
 
+// The game's random source is one for the whole app, so the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>Starts the game on a scenario given as text, as the host does, and runs its frames.</summary>
 static class Play
 {
@@ -19,6 +22,16 @@ static class Play
 		{
 			apdat.frmGame_.Update();
 		}
+	}
+
+	/// <summary>Runs frames until done holds, at most max; false if it never did.</summary>
+	public static bool Until(AppData apdat, Func<bool> done, int max)
+	{
+		for (int i = 0; i < max && !done(); i++)
+		{
+			apdat.frmGame_.Update();
+		}
+		return done();
 	}
 
 	public static Human Find(AppData apdat, int uid)
