@@ -275,8 +275,14 @@ namespace game
 			AddCommand(new int[]{SCR_SHELF_BICYCLENUM, shed.uid_, 1});
 		}
 
+		/// <summary>A shopper goes on to the next shelf; a clerk stands by.</summary>
 		public void SetNextUseShelf(bool afterLine, bool keep)
 		{
+			if (charaType_ == CHARATYPE_CLERK)
+			{
+				SetNormalWorkRandom();
+				return;
+			}
 			AddCommandActShelfUse();
 		}
 	}

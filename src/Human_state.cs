@@ -62,7 +62,7 @@ namespace game
 
 		public bool IsInviteGuestData()
 		{
-			return false;
+			return guestData_.invite_;
 		}
 
 		/// <summary>World units a step: faster with parameter 1.</summary>

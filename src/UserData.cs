@@ -146,6 +146,7 @@ namespace main
 					clerk.guestData_.workPolicy_ = v[5..8];
 					clerk.guestData_.physical_ = Key(w, "physical", GuestData.PHYSICAL_MAX);
 					clerk.guestData_.teamWork_[1] = Key(w, "teamwork", 0);
+					clerk.guestData_.invite_ = Key(w, "invite", 0) == 1;
 					new Group(new Human[]{clerk});
 					break;
 				case "item":
@@ -258,6 +259,7 @@ namespace main
 				sub[i].guestData_.generation_ = Key(w, "gen", 0);
 				sub[i].guestData_.gender_ = Key(w, "gender", 0);
 				sub[i].guestData_.param_[0] = Key(w, "take", 0);
+				sub[i].guestData_.invite_ = Key(w, "invite", 0) == 1;
 				sub[i].ChangeDirect(Human.DIRECT_UP);
 			}
 			new Group(sub);

@@ -8,6 +8,8 @@ namespace data
 	{
 		public const int PHYSICAL_MAX = 100;
 
+		/// <summary>An invited character: talks always open with the first dialogue.</summary>
+		public bool invite_;
 		public int lv_;
 		public int generation_;
 		public int gender_;

@@ -59,6 +59,7 @@ static class Host
 			v[k + "money"] = h.haveMoney_[0].ToString();
 			v[k + "buy list"] = h.GetBuyNum() + " items " + h.GetBuyListPrice(false) + " yen";
 			v[k + "flags"] = h.flag_.ToString();
+			v[k + "interest"] = h.buyInterestMeter_[2].ToString();
 		}
 		for (int i = 0; i < map.shelfList_.Size(); i++)
 		{
