@@ -11,6 +11,7 @@ namespace game
 	{
 		public const int MAPCHIP_SPINFO_REGI = 18;
 		public const int MAPCHIP_SPINFO_BICYCLESHED = 25;
+		public const int MAPCHIP_SPINFO_CLERKROOM = 26;
 
 		/// <summary>Where the current go-state leads.</summary>
 		public Vec3 routeGoal_ = new Vec3();

@@ -52,12 +52,14 @@ namespace game
 			workPhaseCnt_ = 0;
 		}
 
-		/// <summary>The clerk leaves its given work and stands by.</summary>
+		/// <summary>The clerk leaves its given work and stands by, or goes to rest in the clerk room when tired.</summary>
 		public void SetNormalWorkRandom()
 		{
 			ChangeTaskState(TASKSTATE_NORMAL);
 			SetWorkId(-1);
 			ChangeWorkPhase(0);
+			GetGuestData().clerkRoom_ = GetGuestData().IsTired() ? GetShelfFromSpInfo(MAPCHIP_SPINFO_CLERKROOM) : null;
+			AddCommandUseShelfClerk(GetGuestData().clerkRoom_, USEPARAM_CLERKKITCHEN_BREAK);
 		}
 
 		public bool IsInviteGuestData()

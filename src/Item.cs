@@ -12,6 +12,7 @@ namespace game
 		public const int STATE_GETUP = 2;
 		public const int STATE_DELETE = 3;
 
+		public Map map_;
 		public int uid_;
 		public int type_;
 		public int state_;
@@ -20,15 +21,21 @@ namespace game
 		public Vec3 pos_ = new Vec3();
 		public int[] address2_ = new int[2];
 
+		/// <summary>STATE_DELETE takes the item off the map.</summary>
 		public void ChangeState(int state)
 		{
 			state_ = state;
+			if (state == STATE_DELETE)
+			{
+				map_.itemList_.RemoveElementFast(this);
+			}
 		}
 
 		/// <summary>Drops a new item where character h stands.</summary>
 		public static Item RegistItemObj(int type, Map map, Human h, object param = null)
 		{
 			Item item = new Item();
+			item.map_ = map;
 			item.uid_ = map.itemList_.Size() + 1;
 			item.type_ = type;
 			item.pos_.Set(h.pos_);

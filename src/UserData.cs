@@ -151,6 +151,7 @@ namespace main
 					break;
 				case "item":
 					Item item = new Item();
+					item.map_ = map;
 					item.uid_ = v[1];
 					item.type_ = v[2];
 					UserData.ConvertAddress2ToGlobal_center(new int[]{v[3], v[4]}, item.pos_);

@@ -120,9 +120,9 @@ static class Host
 			}
 			foreach (string k in before.Keys)
 			{
-				if (!now.ContainsKey(k) && k.EndsWith(" cell"))
+				if (!now.ContainsKey(k) && (k.EndsWith(" cell") || k.StartsWith("item ")))
 				{
-					Console.WriteLine("f" + f + " " + k.Substring(0, k.Length - 5) + " leaves the map");
+					Console.WriteLine("f" + f + " " + k.Substring(0, k.LastIndexOf(' ')) + " leaves the map");
 				}
 			}
 			for (int i = 0; i < apdat.showList_.Size(); i++)
