@@ -11,7 +11,8 @@ namespace game
 	{
 		/// <summary>
 		/// One call of using a goods shelf, cnt counting from 1. At the take frame what the guest
-		/// takes (stock, take limit and money allow) is queued to run next; true once done.
+		/// takes (stock, take limit and money allow; at a screen room or note shelf the takes
+		/// counted at the start) is queued to run next; true once done.
 		/// </summary>
 		public bool UseShelf(Shelf sh, int cnt)
 		{
@@ -22,7 +23,8 @@ namespace game
 				GoodsData gd = sh.GetGoodsData();
 				if (gd != null)
 				{
-					num = System.Math.Min(sh.goods_[1], GetOneTakeNumMax(false));
+					int usePType = sh.GetShelfData().usePType_;
+					num = System.Math.Min(sh.goods_[1], usePType == USEPARAM_SCREENROOM_RANDOMTAKE || usePType == USEPARAM_CLERKKITCHEN_NOTE ? sh.tempTakeNum_ : GetOneTakeNumMax(false));
 					int price = gd.GetParam(0, map_);
 					if (price > 0)
 					{

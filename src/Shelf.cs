@@ -18,6 +18,9 @@ namespace game
 		public const int COOK_POINT = 50;
 		/// <summary>Frames a serving counter stays open (state 2) once a clerk opened it.</summary>
 		public const int SERVE_TIME = 300;
+		/// <summary>Frames a mini-classroom lets users in (state 1), and its lesson (state 2).</summary>
+		public const int CLASS_OPEN_TIME = 60;
+		public const int CLASS_TIME = 300;
 		public const int BICYCLE_MAX = 6;
 
 		public int uid_;
@@ -245,7 +248,22 @@ namespace game
 				}
 			}
 			int sp = shelfData_.GetMapchipData().spShelfInfo_;
-			if (sp != 19 && sp != 20 && ((state_ == 2 && stateCnt_ >= SERVE_TIME) || (state_ == 3 && stateCnt_ >= Human.CHARA_FUKIDASHI_TIME)))
+			if (sp == 19 || sp == 20)
+			{
+				// A classroom opens when someone is let in, starts the lesson, and at its end lets
+				// every user go.
+				if ((state_ == 0 && userList_.Size() > 0) || (state_ == 1 && stateCnt_ >= CLASS_OPEN_TIME))
+				{
+					ChangeState(state_ + 1);
+				}
+				else if (state_ == 2 && stateCnt_ >= CLASS_TIME)
+				{
+					userList_.RemoveAllElements();
+					userGroupList_.RemoveAllElements();
+					ChangeState(0);
+				}
+			}
+			else if (((state_ == 2 && stateCnt_ >= SERVE_TIME) || (state_ == 3 && stateCnt_ >= Human.CHARA_FUKIDASHI_TIME)))
 			{
 				for (int i = 0; i < map_.humans_.Size(); i++)
 				{
