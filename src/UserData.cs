@@ -200,9 +200,22 @@ namespace main
 			return h;
 		}
 
+		static Human FindHuman(Map map, int uid)
+		{
+			for (int i = 0; i < map.humans_.Size(); i++)
+			{
+				Human h = (Human) map.humans_.ElementAt(i);
+				if (h.uid_ == uid)
+				{
+					return h;
+				}
+			}
+			return null;
+		}
+
 		/// <summary>
 		/// One of the player's timed orders: a guest group or a note arrives at the edge below the
-		/// entrance, a clerk is given a work, or the store closes.
+		/// entrance, a clerk is given a work, a command is queued on a character, or the store closes.
 		/// </summary>
 		public void Order(string[] w, Map map)
 		{
@@ -212,17 +225,16 @@ namespace main
 				return;
 			}
 			int uid = int.Parse(w[2]);
+			if (w[0] == "command")
+			{
+				Human h = FindHuman(map, uid);
+				h.clerk_barkerTarget_ = FindHuman(map, Key(w, "target", -1));
+				h.AddCommand(System.Array.ConvertAll(System.Array.FindAll(w[3..], x => !x.Contains("=")), int.Parse));
+				return;
+			}
 			if (w[0] == "work")
 			{
-				Human clerk = null;
-				for (int i = 0; i < map.humans_.Size(); i++)
-				{
-					Human h = (Human) map.humans_.ElementAt(i);
-					if (h.uid_ == uid)
-					{
-						clerk = h;
-					}
-				}
+				Human clerk = FindHuman(map, uid);
 				clerk.ChangeTaskState(Human.TASKSTATE_PARTTIMEWORK);
 				clerk.SetWorkId(int.Parse(w[3]));
 				clerk.ChangeWorkPhase(0);
@@ -233,14 +245,7 @@ namespace main
 				{
 					clerk.work_ary_ = (int[]) clerk.work_shelf_.cookList_.ElementAt(0);
 				}
-				for (int i = 0; i < map.humans_.Size(); i++)
-				{
-					Human h = (Human) map.humans_.ElementAt(i);
-					if (h.uid_ == Key(w, "human", -1))
-					{
-						clerk.work_human_ = h;
-					}
-				}
+				clerk.work_human_ = FindHuman(map, Key(w, "human", -1));
 				for (int i = 0; i < map.itemList_.Size(); i++)
 				{
 					Item item = (Item) map.itemList_.ElementAt(i);

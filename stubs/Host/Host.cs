@@ -49,10 +49,13 @@ static class Host
 			v[k + "shopping"] = h.shoppingState_ + " go " + h.goState_;
 			if (h.charaType_ == Human.CHARATYPE_CLERK)
 			{
-				v[k + "work"] = h.taskState_ == Human.TASKSTATE_PARTTIMEWORK ? h.workId_ + " phase " + h.workPhase_ : "none";
+				v[k + "work"] = (h.taskState_ == Human.TASKSTATE_PARTTIMEWORK ? h.workId_.ToString() : "none") + " phase " + h.workPhase_;
+				v[k + "clerk task"] = string.Join(",", h.clerkWork_);
 				v[k + "physical"] = h.GetGuestData().physical_ + " teamwork " + h.GetGuestData().teamWork_[1];
 			}
 			v[k + "pose"] = h.seb_.ToString();
+			v[k + "height"] = ((int) h.pos_.y_).ToString();
+			v[k + "smiling"] = (h.smileCnt_ > 0).ToString();
 			v[k + "direction"] = h.direct_.ToString();
 			v[k + "holds"] = h.haveObj_ + " icon " + h.haveIconValue_[0] + "/" + h.haveIconValue_[1];
 			v[k + "bubble"] = h.GetFukidashi().ToString();
