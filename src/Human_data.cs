@@ -137,7 +137,6 @@ namespace game
 
 		// Poses. HUMAN_ANIME[seb] holds the cumulative frame ends of a pose; the last is its length.
 		public const int SEB_NORMAL = 0;
-		public const int SEB_WALK = 1;
 		public const int SEB_STAND_WITHOBJ = 6;
 		public const int SEB_BYCLE = 7;
 		public const int SEB_HOLDANDACTION = 10;

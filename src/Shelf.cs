@@ -21,7 +21,6 @@ namespace game
 		/// <summary>Frames a mini-classroom lets users in (state 1), and its lesson (state 2).</summary>
 		public const int CLASS_OPEN_TIME = 60;
 		public const int CLASS_TIME = 300;
-		public const int BICYCLE_MAX = 6;
 
 		public int uid_;
 		public ShelfData shelfData_;
