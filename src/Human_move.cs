@@ -241,9 +241,10 @@ namespace game
 			}
 		}
 
+		/// <summary>A guest is let in while the store is open.</summary>
 		public bool Order_entrance()
 		{
-			return true;
+			return apdat_.frmGame_.IsOpenStore();
 		}
 
 		public bool IsExistClerk(Map map)

@@ -127,11 +127,18 @@ namespace game
 			return satisfyPt_ >= 600 ? 0 : satisfyPt_ >= 300 ? 1 : satisfyPt_ >= 0 ? 2 : 3;
 		}
 
-		/// <summary>Sets the interest meter: the shelf to use next (or none) and the meter from value.</summary>
-		public void Regist_buyInterestMeter(Shelf scheduledUseShelf, int value, bool full)
+		/// <summary>
+		/// Sets the interest meter: the shelf to use next (or none) and the meter from value; with
+		/// raise set slot 5 goes to 1, and the next shelf use command steps it to 2.
+		/// </summary>
+		public void Regist_buyInterestMeter(Shelf scheduledUseShelf, int value, bool raise)
 		{
 			buyInterestMeter_[2] = AppData.Clamp(value / 10, 0, BUYINTEREST_METER_MAX_);
 			buyInterestMeter_[3] = scheduledUseShelf != null ? scheduledUseShelf.uid_ : SHELFUID_NULL;
+			if (raise)
+			{
+				buyInterestMeter_[5] = 1;
+			}
 		}
 
 		/// <summary>How many takes a note makes at a note shelf: 1 to 3 by parameter 0.</summary>

@@ -62,7 +62,7 @@ static class Host
 			v[k + "money"] = h.haveMoney_[0].ToString();
 			v[k + "buy list"] = h.GetBuyNum() + " items " + h.GetBuyListPrice(false) + " yen";
 			v[k + "flags"] = h.flag_.ToString();
-			v[k + "interest"] = h.buyInterestMeter_[2].ToString();
+			v[k + "interest"] = h.buyInterestMeter_[2] + " step " + h.buyInterestMeter_[5];
 		}
 		for (int i = 0; i < map.shelfList_.Size(); i++)
 		{

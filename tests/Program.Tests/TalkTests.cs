@@ -9,15 +9,17 @@ public class TalkTests
 	[Fact]
 	public void ClerkTalksToGuestWaitingForClerkThenGuestMovesOn()
 	{
-		AppData apdat = Play.Start(FLOOR + "shelf 6 6 8 8 2\nguest 10 100 1000\nwork 100 1 5 8 8 human=100\n");
+		AppData apdat = Play.Start(FLOOR + "shelf 6 6 8 8 2\nshelf 1 0 16 8 2 0 10\nguest 10 100 1000\nwork 100 1 5 8 8 human=100\n");
 		Play.Run(apdat, 120);
 		Human g = Play.Find(apdat, 100);
 		Assert.True(bririlin.unity.util.BitUtil.Check(g.flag_, Human.FLG_WAIT_TALK_CLERK));
 		Assert.True(Play.Until(apdat, () => g.GetFukidashi() == 13 || g.GetFukidashi() == 10, 300));
-		Assert.True(Play.Until(apdat, () => g.goState_ == Human.STATE_REGI_FROMSHOP_OUT, 200));
+		Assert.True(Play.Until(apdat, () => g.goState_ == 0 && g.useShelf_[3] == 1, 200));
 		Assert.False(bririlin.unity.util.BitUtil.Check(g.flag_, Human.FLG_WAIT_TALK_CLERK));
 		Assert.Equal(10, g.buyInterestMeter_[2]);
+		Assert.Equal(1, g.buyInterestMeter_[5]);
 		Assert.Equal(1, apdat.GetNowMap().GetShlefFormUid(6).useCount_);
+		Assert.True(Play.Until(apdat, () => g.buyInterestMeter_[5] == 2, 200));
 	}
 
 	[Fact]
