@@ -46,6 +46,19 @@ namespace game
 			return null;
 		}
 
+		public Human GetHumanFromUid(int uid)
+		{
+			for (int i = 0; i < humans_.Size(); i++)
+			{
+				Human h = (Human) humans_.ElementAt(i);
+				if (h.uid_ == uid)
+				{
+					return h;
+				}
+			}
+			return null;
+		}
+
 		public bool IsExistGoodsMaterial(GoodsData gd)
 		{
 			return goodsMaterial_[gd.id_] > 0;

@@ -200,19 +200,6 @@ namespace main
 			return h;
 		}
 
-		static Human FindHuman(Map map, int uid)
-		{
-			for (int i = 0; i < map.humans_.Size(); i++)
-			{
-				Human h = (Human) map.humans_.ElementAt(i);
-				if (h.uid_ == uid)
-				{
-					return h;
-				}
-			}
-			return null;
-		}
-
 		/// <summary>
 		/// One of the player's timed orders: a guest group or a note arrives at the edge below the
 		/// entrance, a clerk is given a work, a command is queued on a character, or the store closes.
@@ -227,14 +214,14 @@ namespace main
 			int uid = int.Parse(w[2]);
 			if (w[0] == "command")
 			{
-				Human h = FindHuman(map, uid);
-				h.clerk_barkerTarget_ = FindHuman(map, Key(w, "target", -1));
+				Human h = map.GetHumanFromUid(uid);
+				h.clerk_barkerTarget_ = map.GetHumanFromUid(Key(w, "target", -1));
 				h.AddCommand(System.Array.ConvertAll(System.Array.FindAll(w[3..], x => !x.Contains("=")), int.Parse));
 				return;
 			}
 			if (w[0] == "work")
 			{
-				Human clerk = FindHuman(map, uid);
+				Human clerk = map.GetHumanFromUid(uid);
 				clerk.ChangeTaskState(Human.TASKSTATE_PARTTIMEWORK);
 				clerk.SetWorkId(int.Parse(w[3]));
 				clerk.ChangeWorkPhase(0);
@@ -245,7 +232,7 @@ namespace main
 				{
 					clerk.work_ary_ = (int[]) clerk.work_shelf_.cookList_.ElementAt(0);
 				}
-				clerk.work_human_ = FindHuman(map, Key(w, "human", -1));
+				clerk.work_human_ = map.GetHumanFromUid(Key(w, "human", -1));
 				for (int i = 0; i < map.itemList_.Size(); i++)
 				{
 					Item item = (Item) map.itemList_.ElementAt(i);

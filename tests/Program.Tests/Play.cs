@@ -36,15 +36,6 @@ static class Play
 
 	public static Human Find(AppData apdat, int uid)
 	{
-		Map map = apdat.GetNowMap();
-		for (int i = 0; i < map.humans_.Size(); i++)
-		{
-			Human h = (Human) map.humans_.ElementAt(i);
-			if (h.uid_ == uid)
-			{
-				return h;
-			}
-		}
-		return null;
+		return apdat.GetNowMap().GetHumanFromUid(uid);
 	}
 }
