@@ -262,7 +262,7 @@ namespace game
 					ChangeState(0);
 				}
 			}
-			else if (((state_ == 2 && stateCnt_ >= SERVE_TIME) || (state_ == 3 && stateCnt_ >= Human.CHARA_FUKIDASHI_TIME)))
+			else if ((state_ == 2 && stateCnt_ >= SERVE_TIME) || (state_ == 3 && stateCnt_ >= Human.CHARA_FUKIDASHI_TIME))
 			{
 				for (int i = 0; i < map_.humans_.Size(); i++)
 				{
@@ -284,7 +284,7 @@ namespace game
 			}
 		}
 
-		/// <summary>Seat index of a classroom: the centre of its index-th cell, seats wrapping at max.</summary>
+		/// <summary>Seat index of a classroom: the centre of its index-th cell, wrapping at its cell count.</summary>
 		public Vec3 GetMiniClassroom2Pos(bool otherSide, int index, int max)
 		{
 			int[][] adds = GetBelongAddress2();
