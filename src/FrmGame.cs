@@ -15,7 +15,7 @@ namespace game
 		public int closeFrame_ = -1;
 		/// <summary>Where the last frame got to, for an error report.</summary>
 		public int errLine_;
-		/// <summary>Timed scenario lines (guest, note, work), each split into words, in frame order.</summary>
+		/// <summary>Timed scenario lines (guest, note, work, command, close), each split into words, in frame order.</summary>
 		public FastVector orderList_ = new FastVector();
 
 		public FrmGame(AppData apdat)

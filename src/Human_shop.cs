@@ -51,8 +51,7 @@ namespace game
 
 		public void AddBuyList(Shelf sh, int type, int num, bool cook)
 		{
-			GoodsData gd = sh.GetGoodsData();
-			buyList_.AddElement(new int[]{sh.uid_, gd.id_, num, gd.GetParam(0, map_)});
+			AddBuyListCook(sh, sh.GetGoodsData(), num);
 		}
 
 		public void AddBuyListCook(Shelf sh, GoodsData gd, int num)

@@ -68,7 +68,7 @@ namespace main
 
 		/// <summary>
 		/// Reads the player's store from the scenario's lines (see the README). Lines with a frame
-		/// (guest, note, work) wait in the game screen's order list until that frame.
+		/// (guest, note, work, command, close) wait in the game screen's order list until that frame.
 		/// </summary>
 		public void Load(string[] lines)
 		{
@@ -233,10 +233,11 @@ namespace main
 					clerk.work_ary_ = (int[]) clerk.work_shelf_.cookList_.ElementAt(0);
 				}
 				clerk.work_human_ = map.GetHumanFromUid(Key(w, "human", -1));
+				int itemUid = Key(w, "item", -1);
 				for (int i = 0; i < map.itemList_.Size(); i++)
 				{
 					Item item = (Item) map.itemList_.ElementAt(i);
-					if (item.uid_ == Key(w, "item", -1))
+					if (item.uid_ == itemUid)
 					{
 						clerk.work_item_ = item;
 					}
