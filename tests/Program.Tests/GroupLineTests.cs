@@ -12,11 +12,7 @@ public class GroupLineTests
 		AppData apdat = Play.Start(FLOOR + "shelf 1 14 6 8 2 0 10\nguest 1 100 1000 members=3\n");
 		Play.Run(apdat, 1);
 		Human[] g = Play.Find(apdat, 100).group_.sub_;
-		int f = 0;
-		while (f++ < 400 && !(g[1].seb_ == 4 && g[2].seb_ == 4 && g[0].seb_ == 4))
-		{
-			apdat.frmGame_.Update();
-		}
+		Assert.True(Play.Until(apdat, () => g[1].seb_ == 4 && g[2].seb_ == 4 && g[0].seb_ == 4, 400));
 		Assert.True(g[0].pos_.x_ < g[1].pos_.x_ && g[1].pos_.x_ < g[2].pos_.x_);
 		Assert.Equal(g[0].pos_.z_, g[2].pos_.z_);
 		Play.Run(apdat, 30);
@@ -33,19 +29,12 @@ public class GroupLineTests
 		Shelf sh = apdat.GetNowMap().GetShlefFormUid(1);
 		Play.Run(apdat, 9);
 		Human second = Play.Find(apdat, 200);
-		int f = 0;
-		while (f++ < 400 && sh.userGroupList_.Size() < 2)
-		{
-			apdat.frmGame_.Update();
-		}
+		Assert.True(Play.Until(apdat, () => sh.userGroupList_.Size() >= 2, 400));
 		Assert.Equal(200, ((Group) sh.userGroupList_.ElementAt(1)).leader_.uid_);
 		Play.Run(apdat, 1);
 		Assert.Equal(49, second.GetFukidashi());
 		Assert.Equal(Human.SCR_USESHELF_ORDER, second.GetFirstScript()[0]);
-		while (f++ < 900 && second.shoppingState_ != 10)
-		{
-			apdat.frmGame_.Update();
-		}
+		Assert.True(Play.Until(apdat, () => second.shoppingState_ == 10, 500));
 		Play.Run(apdat, 150);
 		// three members ahead at 8.333333 * 60 / 100 = 5 units each: 30 + 15 behind the use position
 		Assert.Equal(575.0f - 45.0f, second.pos_.z_, 3);

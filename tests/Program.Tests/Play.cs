@@ -13,7 +13,9 @@ static class Play
 	{
 		string path = Path.GetTempFileName();
 		File.WriteAllText(path, scenario);
-		return AppData.Start(Path.Combine(AppContext.BaseDirectory, "data.txt"), path);
+		AppData apdat = AppData.Start(Path.Combine(AppContext.BaseDirectory, "data.txt"), path);
+		File.Delete(path);
+		return apdat;
 	}
 
 	public static void Run(AppData apdat, int frames)
