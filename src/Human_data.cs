@@ -258,7 +258,7 @@ namespace game
 		/// <summary>Uids of the shelves this guest has used.</summary>
 		public FastVector usedShelfList_ = new FastVector();
 
-		/// <summary>Each entry: {shelf uid, goods id, count, price}.</summary>
+		/// <summary>One entry a goods bought: {shelf uid, goods id, count 1, price}.</summary>
 		public FastVector buyList_ = new FastVector();
 		public int[] buyInterestMeter_ = new int[6];
 		public int[] haveMoney_ = new int[1];

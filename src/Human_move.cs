@@ -223,8 +223,9 @@ namespace game
 		}
 
 		/// <summary>
-		/// Drops what the character was doing. A guest leaves the shelf it was at and goes home; a
-		/// group member only stops, to follow again; a clerk stands by.
+		/// Drops what the character was doing. A guest stands up; a leader leaves the shelf it was
+		/// at with its group, standing too, and goes home; a group member only stops, to follow
+		/// again; a clerk stands by.
 		/// </summary>
 		public void GoHome()
 		{
@@ -232,9 +233,15 @@ namespace game
 			if (charaType_ == CHARATYPE_CLERK)
 			{
 				SetNormalWorkRandom();
+				return;
 			}
-			else if (group_.IsLeader(this))
+			ChangeSeb(SEB_NORMAL);
+			if (group_.IsLeader(this))
 			{
+				for (int i = 1; i < group_.sub_.Length; i++)
+				{
+					group_.sub_[i].ChangeSeb(SEB_NORMAL);
+				}
 				AddCommandDeleteShelfUserList();
 				ChangeShoppingState(SHOPPINGSTATE_RETURN);
 				AddCommandActShopReturn();
@@ -277,12 +284,17 @@ namespace game
 			AddCommand(new int[]{SCR_SHELF_BICYCLENUM, shed.uid_, 1});
 		}
 
-		/// <summary>A shopper goes on to the next shelf; a clerk stands by.</summary>
+		/// <summary>A shopper goes on to the next shelf, a group member follows its leader; a clerk stands by.</summary>
 		public void SetNextUseShelf(bool afterLine, bool keep)
 		{
 			if (charaType_ == CHARATYPE_CLERK)
 			{
 				SetNormalWorkRandom();
+				return;
+			}
+			if (!group_.IsLeader(this))
+			{
+				AddCommand(new int[]{SCR_FOLLOW_LEADER});
 				return;
 			}
 			AddCommandActShelfUse();

@@ -54,9 +54,13 @@ namespace game
 			AddBuyListCook(sh, sh.GetGoodsData(), num);
 		}
 
+		/// <summary>Adds num goods of gd to the buy list, one entry each.</summary>
 		public void AddBuyListCook(Shelf sh, GoodsData gd, int num)
 		{
-			buyList_.AddElement(new int[]{sh.uid_, gd.id_, num, gd.GetParam(0, map_)});
+			for (int i = 0; i < num; i++)
+			{
+				buyList_.AddElement(new int[]{sh.uid_, gd.id_, 1, gd.GetParam(0, map_)});
+			}
 		}
 
 		public int GetBuyListPrice(bool withTax)

@@ -131,10 +131,10 @@ namespace game
 			Regist_charaFukidashi(id, delay, 1);
 		}
 
-		/// <summary>The bubble showing now, or -1.</summary>
+		/// <summary>The newest bubble showing now, or -1.</summary>
 		public int GetFukidashi()
 		{
-			for (int i = 0; i < fukidashiList_.Size(); i++)
+			for (int i = fukidashiList_.Size() - 1; i >= 0; i--)
 			{
 				int[] f = (int[]) fukidashiList_.ElementAt(i);
 				if (f[1] <= 0)
@@ -165,8 +165,9 @@ namespace game
 		}
 
 		/// <summary>
-		/// The character's own counters of a frame: pose frame, smile, bubbles, shopping-state
-		/// count, cell and screen position. A group member with nothing to do follows again.
+		/// The character's own counters of a frame: pose frame, smile, bubbles, shopping-state and
+		/// frame counts (state_), cell and screen position. A group member with nothing to do
+		/// follows again.
 		/// </summary>
 		public void Update_frame()
 		{
@@ -196,6 +197,7 @@ namespace game
 				}
 			}
 			shoppingStateCnt_++;
+			state_++;
 			UserData.ConvertGlobalToAddress2(pos_, address2_);
 			screen_pos_[0] = (int) (pos_.x_ + pos_.z_);
 			screen_pos_[1] = (int) (pos_.z_ - pos_.x_ - pos_.y_);

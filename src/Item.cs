@@ -36,7 +36,7 @@ namespace game
 		{
 			Item item = new Item();
 			item.map_ = map;
-			item.uid_ = map.itemList_.Size() + 1;
+			item.uid_ = ++map.itemUidMax_;
 			item.type_ = type;
 			item.pos_.Set(h.pos_);
 			UserData.ConvertGlobalToAddress2(item.pos_, item.address2_);

@@ -17,6 +17,8 @@ namespace game
 		public FastVector humans_ = new FastVector();
 		public FastVector shelfList_ = new FastVector();
 		public FastVector itemList_ = new FastVector();
+		/// <summary>The highest number an item on this map has had; a dropped item gets the next.</summary>
+		public int itemUidMax_;
 		/// <summary>Each entry: object[]{int[]{type, 0, x, z, 0, 0, 0, 0, state, count}}.</summary>
 		public FastVector autoDoorList_ = new FastVector();
 		/// <summary>The address2 cell guests walk in at; they appear and leave at its column's edge.</summary>

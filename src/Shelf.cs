@@ -68,7 +68,7 @@ namespace game
 			return list.Size() > 0 ? (Shelf) list.ElementAt(0) : null;
 		}
 
-		/// <summary>The shelves that cover cell (x, z), then those whose front is used from it.</summary>
+		/// <summary>The shelves that cover cell (x, z), then those used from it, from the front or the other side.</summary>
 		public static FastVector SetShelfListFromAddress(int x, int z, Map map)
 		{
 			FastVector list = new FastVector();
@@ -82,9 +82,9 @@ namespace game
 				{
 					list.AddElement(sh);
 				}
-				for (int j = 0; j < 2; j++)
+				for (int j = 0; j < 4; j++)
 				{
-					UserData.ConvertGlobalToAddress2(sh.GetSidePos(sh.direct_, j, pos), address2);
+					UserData.ConvertGlobalToAddress2(sh.GetSidePos((sh.direct_ + j / 2 * 2) % 4, j % 2, pos), address2);
 					if (address2[0] == x && address2[1] == z)
 					{
 						front.AddElement(sh);

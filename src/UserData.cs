@@ -60,9 +60,16 @@ namespace main
 			apdat_.showList_.AddElement("se " + se);
 		}
 
-		/// <summary>Item picked up by a clerk: it goes into the player's items.</summary>
+		/// <summary>Item picked up by a clerk: it goes into the player's items, unless it is already there.</summary>
 		public void Regist_mainGetItem(Human h, Item item, Map map)
 		{
+			for (int i = 0; i < getItemList_.Size(); i++)
+			{
+				if (getItemList_.ElementAt(i) == item)
+				{
+					return;
+				}
+			}
 			getItemList_.AddElement(item);
 		}
 
@@ -157,6 +164,7 @@ namespace main
 					UserData.ConvertAddress2ToGlobal_center(new int[]{v[3], v[4]}, item.pos_);
 					item.address2_ = new int[]{v[3], v[4]};
 					map.itemList_.AddElement(item);
+					map.itemUidMax_ = System.Math.Max(map.itemUidMax_, v[1]);
 					break;
 				case "door":
 					map.autoDoorList_.AddElement(new object[]{new int[]{v[3], 0, v[1], v[2], 0, 0, 0, 0, 0, 0}});
@@ -166,8 +174,8 @@ namespace main
 					break;
 				}
 			}
-			orders.Sort((a, b) => int.Parse(a[1]).CompareTo(int.Parse(b[1])));
-			foreach (string[] w in orders)
+			// A stable sort: lines of one frame keep the file's order.
+			foreach (string[] w in System.Linq.Enumerable.OrderBy(orders, o => int.Parse(o[1])))
 			{
 				apdat_.frmGame_.orderList_.AddElement(w);
 			}
@@ -215,33 +223,55 @@ namespace main
 			if (w[0] == "command")
 			{
 				Human h = map.GetHumanFromUid(uid);
-				h.clerk_barkerTarget_ = map.GetHumanFromUid(Key(w, "target", -1));
+				Human target = map.GetHumanFromUid(Key(w, "target", -1));
+				if (h == null || (target == null && Key(w, "target", -1) != -1))
+				{
+					return;
+				}
+				h.clerk_barkerTarget_ = target;
 				h.AddCommand(System.Array.ConvertAll(System.Array.FindAll(w[3..], x => !x.Contains("=")), int.Parse));
 				return;
 			}
 			if (w[0] == "work")
 			{
 				Human clerk = map.GetHumanFromUid(uid);
-				clerk.ChangeTaskState(Human.TASKSTATE_PARTTIMEWORK);
-				clerk.SetWorkId(int.Parse(w[3]));
-				clerk.ChangeWorkPhase(0);
-				clerk.work_address2_[0] = int.Parse(w[4]);
-				clerk.work_address2_[1] = int.Parse(w[5]);
-				clerk.work_shelf_ = map.GetShlefFormUid(Key(w, "shelf", Human.SHELFUID_NULL));
-				if (clerk.work_shelf_ != null && clerk.work_shelf_.cookList_.Size() > 0)
-				{
-					clerk.work_ary_ = (int[]) clerk.work_shelf_.cookList_.ElementAt(0);
-				}
-				clerk.work_human_ = map.GetHumanFromUid(Key(w, "human", -1));
+				Shelf shelf = map.GetShlefFormUid(Key(w, "shelf", Human.SHELFUID_NULL));
+				Human human = map.GetHumanFromUid(Key(w, "human", -1));
 				int itemUid = Key(w, "item", -1);
+				Item workItem = null;
 				for (int i = 0; i < map.itemList_.Size(); i++)
 				{
 					Item item = (Item) map.itemList_.ElementAt(i);
 					if (item.uid_ == itemUid)
 					{
-						clerk.work_item_ = item;
+						workItem = item;
 					}
 				}
+				// The kitchen's first dish that is cooking or cooked, as a cooking clerk hands it on.
+				int[] cook = null;
+				for (int i = 0; shelf != null && cook == null && i < shelf.cookList_.Size(); i++)
+				{
+					int[] c = (int[]) shelf.cookList_.ElementAt(i);
+					if (c[0] == Human.COOK_NOWCOOKING || c[0] == 1)
+					{
+						cook = c;
+					}
+				}
+				// The player orders only what is on the map: a clerk, partner, item or dish to
+				// carry that is not there leaves the line out.
+				if (clerk == null || (human == null && Key(w, "human", -1) != -1) || (workItem == null && itemUid != -1) || (cook == null && w[3] == "7"))
+				{
+					return;
+				}
+				clerk.ChangeTaskState(Human.TASKSTATE_PARTTIMEWORK);
+				clerk.SetWorkId(int.Parse(w[3]));
+				clerk.ChangeWorkPhase(0);
+				clerk.work_address2_[0] = int.Parse(w[4]);
+				clerk.work_address2_[1] = int.Parse(w[5]);
+				clerk.work_shelf_ = shelf;
+				clerk.work_ary_ = cook;
+				clerk.work_human_ = human;
+				clerk.work_item_ = workItem;
 				return;
 			}
 			int members = Key(w, "members", 1);

@@ -14,9 +14,10 @@ namespace bririlin.unity.util
 			return list_.Count;
 		}
 
+		/// <summary>The element at index, or null outside the list.</summary>
 		public object ElementAt(int index)
 		{
-			return list_[index];
+			return index >= 0 && index < list_.Count ? list_[index] : null;
 		}
 
 		public void AddElement(object obj)
@@ -34,16 +35,10 @@ namespace bririlin.unity.util
 			list_.RemoveAt(index);
 		}
 
-		/// <summary>Removes the first element equal to obj; the last element takes its place.</summary>
+		/// <summary>Removes the first element equal to obj; the ones after it move up in order.</summary>
 		public void RemoveElementFast(object obj)
 		{
-			int i = list_.IndexOf(obj);
-			if (i < 0)
-			{
-				return;
-			}
-			list_[i] = list_[list_.Count - 1];
-			list_.RemoveAt(list_.Count - 1);
+			list_.Remove(obj);
 		}
 
 		public void RemoveAllElements()

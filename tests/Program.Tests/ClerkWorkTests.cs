@@ -38,8 +38,11 @@ public class ClerkWorkTests
 	public void PickupGetsTheItemAndCleaningOnlyRemovesIt()
 	{
 		AppData apdat = Play.Start(FLOOR + "item 1 0 6 6\nitem 2 1 16 6\nclerk 1 4 12 10 500 500 500 500 500\nclerk 2 18 12 10 500 500 500 500 500\n"
-			+ "work 5 1 12 6 6 item=1\nwork 5 2 13 16 6 item=2\n");
+			+ "clerk 3 10 12 10 500 500 500 500 500\nwork 5 1 12 6 6 item=1\nwork 5 3 12 6 6 item=1\nwork 5 2 13 16 6 item=2\nwork 250 3 12 6 6 item=1\n");
 		Play.Run(apdat, 300);
+		// clerk 3 comes after clerk 1 took item 1, and its second order, for an item no longer on
+		// the floor, is left out
+		Assert.Equal(Human.TASKSTATE_NORMAL, Play.Find(apdat, 3).taskState_);
 		Assert.Equal(0, apdat.GetNowMap().itemList_.Size());
 		Assert.Equal(1, apdat.udat_.getItemList_.Size());
 		Assert.Equal(1, ((Item) apdat.udat_.getItemList_.ElementAt(0)).uid_);

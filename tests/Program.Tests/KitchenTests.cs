@@ -17,9 +17,9 @@ public class KitchenTests
 		Assert.Equal(4, g.group_.sub_[1].seb_);
 		Assert.NotEqual(g.group_.sub_[1].direct_, g.direct_);
 		Play.Run(apdat, 200);
-		int[] dish = (int[]) g.buyList_.ElementAt(0);
-		Assert.Equal(2, dish[1]);
-		int paid = dish[2] * 800;
+		Assert.Equal(2, ((int[]) g.buyList_.ElementAt(0))[1]);
+		int paid = g.GetBuyListPrice(false);
+		Assert.Equal(g.buyList_.Size() * 800, paid);
 		Play.Run(apdat, 300);
 		Assert.Equal(5000 + paid, apdat.udat_.money_);
 		Assert.Equal(3000 - paid, g.haveMoney_[0]);
@@ -43,6 +43,19 @@ public class KitchenTests
 	}
 
 	[Fact]
+	public void CarryOrderTakesOnlyADishThatIsCookingOrCooked()
+	{
+		AppData apdat = Play.Start(FLOOR + "work 5 1 9 2 14\nwork 200 1 7 12 12 shelf=3\nwork 400 2 7 12 12 shelf=3\nwork 600 1 7 12 12 shelf=3\n");
+		Shelf display = apdat.GetNowMap().GetShlefFormUid(5);
+		Play.Run(apdat, 400);
+		// the one dish is taken up by frame 400, and the kitchen is empty at 600: both orders are left out
+		Assert.Equal(Human.TASKSTATE_NORMAL, Play.Find(apdat, 2).taskState_);
+		Play.Run(apdat, 300);
+		Assert.Equal(Human.TASKSTATE_NORMAL, Play.Find(apdat, 1).taskState_);
+		Assert.Equal(1, display.cookList_.Size());
+	}
+
+	[Fact]
 	public void EmptyKitchenSendsCookPrepClerkBackToNormalWork()
 	{
 		AppData apdat = Play.Start(FLOOR + "shelf 2 2 6 8 2\nwork 5 1 3 6 8 shelf=3\n");
@@ -62,7 +75,11 @@ public class KitchenTests
 		Assert.Equal(2, counter.state_);
 		Assert.Equal(26, clerk.GetFukidashi());
 		Assert.Equal(counter.direct_, clerk.direct_);
-		Play.Run(apdat, Shelf.SERVE_TIME + Human.CHARA_FUKIDASHI_TIME + 2);
+		Assert.True(Play.Until(apdat, () => counter.state_ == 3, Shelf.SERVE_TIME));
+		Play.Run(apdat, 1);
+		// the end bubble shows over the serving bubble at once
+		Assert.Equal(27, clerk.GetFukidashi());
+		Play.Run(apdat, Human.CHARA_FUKIDASHI_TIME + 1);
 		Assert.Equal(0, counter.state_);
 		Assert.Equal(Human.TASKSTATE_NORMAL, clerk.taskState_);
 	}

@@ -11,7 +11,7 @@ public class ShopTripTests
 	[Fact]
 	public void GuestBuysPaysAtRegisterAndLeaves()
 	{
-		AppData apdat = Play.Start(STORE + "guest 10 100 1000\nguest 20 101 50\n");
+		AppData apdat = Play.Start(STORE + "guest 10 100 1000 take=800\nguest 20 101 50\n");
 		Human rich = null;
 		Human poor = null;
 		bool poorInLine = false;
@@ -24,12 +24,13 @@ public class ShopTripTests
 		}
 		Map map = apdat.GetNowMap();
 		Assert.Equal(0, map.humans_.Size() - 1);
-		Assert.Equal(120, rich.GetBuyListPrice(false));
-		Assert.Equal(9, map.GetShlefFormUid(1).goods_[1]);
+		Assert.Equal(360, rich.GetBuyListPrice(false));
+		Assert.Equal(7, map.GetShlefFormUid(1).goods_[1]);
 		Assert.Equal(0, map.GetShlefFormUid(2).goods_[1]);
-		Assert.Equal(1000 - 120, rich.haveMoney_[0]);
-		Assert.Equal(5000 + 120, apdat.udat_.money_);
-		Assert.Equal(Human.HAVEOBJ_SHOPBAG00 + 1, rich.haveObj_);
+		Assert.Equal(1000 - 360, rich.haveMoney_[0]);
+		Assert.Equal(5000 + 360, apdat.udat_.money_);
+		// three items make the second bag size
+		Assert.Equal(Human.HAVEOBJ_SHOPBAG00 + 2, rich.haveObj_);
 		Assert.Equal(0, poor.buyList_.Size());
 		Assert.False(poorInLine);
 	}

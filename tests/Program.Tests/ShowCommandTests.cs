@@ -91,4 +91,18 @@ public class ShowCommandTests
 		RunScript(h, Human.CHARA_FUKIDASHI_TIME - 1);
 		Assert.Equal(0, h.script_.Size());
 	}
+
+	[Fact]
+	public void TimedLinesOfOneFrameRunInFileOrderAndLinesForAbsentCharactersAreLeftOut()
+	{
+		string lines = "map 12 8\nstore 2 0\nentrance 12 2\nclerk 1 10 8 10 500 500 500 500 500\ncommand 2 99 39 5\n";
+		// phases 1 to 20 at frame 2, between lines of frame 3
+		for (int i = 1; i <= 20; i++)
+		{
+			lines += "command 3 1 46 1\ncommand 2 1 39 " + i + "\n";
+		}
+		AppData apdat = Play.Start(lines);
+		Play.Run(apdat, 2);
+		Assert.Equal(20, Play.Find(apdat, 1).workPhase_);
+	}
 }
