@@ -223,8 +223,9 @@ namespace main
 			if (w[0] == "command")
 			{
 				Human h = map.GetHumanFromUid(uid);
-				Human target = map.GetHumanFromUid(Key(w, "target", -1));
-				if (h == null || (target == null && Key(w, "target", -1) != -1))
+				int targetUid = Key(w, "target", -1);
+				Human target = map.GetHumanFromUid(targetUid);
+				if (h == null || (target == null && targetUid != -1))
 				{
 					return;
 				}
@@ -235,8 +236,10 @@ namespace main
 			if (w[0] == "work")
 			{
 				Human clerk = map.GetHumanFromUid(uid);
+				int workId = int.Parse(w[3]);
 				Shelf shelf = map.GetShlefFormUid(Key(w, "shelf", Human.SHELFUID_NULL));
-				Human human = map.GetHumanFromUid(Key(w, "human", -1));
+				int humanUid = Key(w, "human", -1);
+				Human human = map.GetHumanFromUid(humanUid);
 				int itemUid = Key(w, "item", -1);
 				Item workItem = null;
 				for (int i = 0; i < map.itemList_.Size(); i++)
@@ -259,12 +262,12 @@ namespace main
 				}
 				// The player orders only what is on the map: a clerk, partner, item or dish to
 				// carry that is not there leaves the line out.
-				if (clerk == null || (human == null && Key(w, "human", -1) != -1) || (workItem == null && itemUid != -1) || (cook == null && w[3] == "7"))
+				if (clerk == null || (human == null && humanUid != -1) || (workItem == null && itemUid != -1) || (cook == null && workId == 7))
 				{
 					return;
 				}
 				clerk.ChangeTaskState(Human.TASKSTATE_PARTTIMEWORK);
-				clerk.SetWorkId(int.Parse(w[3]));
+				clerk.SetWorkId(workId);
 				clerk.ChangeWorkPhase(0);
 				clerk.work_address2_[0] = int.Parse(w[4]);
 				clerk.work_address2_[1] = int.Parse(w[5]);
