@@ -33,11 +33,11 @@ namespace game
 					AddCommandGoTenantRegist (16);
 				//カウンターへ移動
 				} else if (workPhase_ == 20) {
-					ChangeWorkPhase (21);
 					Map map = map_;
 					Shelf shelf = Shelf.GetShelfFromTaskShelf (this, map);
 					if (shelf == null)
 						return;
+					ChangeWorkPhase (21);
 					goalPos_.Set (GetShelfUsePos (true, shelf, goalPos_, isUseOtherSide_, map_));
 				//カウンターへ移動
 				} else if (workPhase_ == 21) {
@@ -261,11 +261,10 @@ namespace game
 					AddCommandGoTenantRegist (23);
 				} else if(workPhase_==20){
 					//棚へ移動開始
-					ChangeWorkPhase (21);
 					Map map = map_;
 					Shelf shelf = Shelf.GetShelfFromTaskShelf (this, map);
 					if(shelf!=null){
-						
+						ChangeWorkPhase (21);
 						//レジを基準にして使用位置を取得
 						temp_goal1.Set (GetShelfUsePos (true, shelf, temp_goal1, false, map_));
 						temp_goal2.Set (GetShelfUsePos (true, shelf, temp_goal2, true, map_));
@@ -456,9 +455,11 @@ namespace game
 					AddCommandGoTenantRegist (23);
 				} else if (workPhase_ == 20) {
 					//移動
-					ChangeWorkPhase (21);
 					Map map = map_;
 					Shelf shelf = Shelf.GetShelfFromTaskShelf (this, map);
+					if (shelf == null)
+						return;
+					ChangeWorkPhase (21);
 					goalPos_.Set (GetShelfUsePos (true, shelf, goalPos_, false, map_));
 					
 				} else if (workPhase_ == 21) {

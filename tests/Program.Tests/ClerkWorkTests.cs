@@ -70,4 +70,17 @@ public class ClerkWorkTests
 		Assert.Null(Play.Find(apdat, 1));
 		Assert.Equal(0, apdat.udat_.researchP_[0]);
 	}
+
+	[Theory]
+	[InlineData(0)]
+	[InlineData(3)]
+	[InlineData(4)]
+	public void ClerkWithNoShelfAtItsWorkCellWaitsInPhase20(int workId)
+	{
+		AppData apdat = Play.Start(FLOOR + "clerk 1 20 14 10 500 500 500 500 500\nwork 5 1 " + workId + " 2 2\ncommand 5 1 39 20\n");
+		Play.Run(apdat, 400);
+		Human clerk = Play.Find(apdat, 1);
+		Assert.Equal(20, clerk.workPhase_);
+		Assert.Equal(new int[]{20, 14}, clerk.address2_);
+	}
 }
