@@ -931,7 +931,6 @@ namespace game
 							{
 								min = len;
 								minNo = i;
-								break;
 							}
 						}
 						// The command is removed once the character stands on the chosen cell,
