@@ -147,8 +147,6 @@ namespace game
 			new int[]{30}, new int[]{8, 16}, new int[]{11, 22}};
 
 		public const int HAVEOBJ_SHOPBAG00 = 403;
-		public const int HAVEOBJ_SHOPBAG04 = 407;
-		public const int HAVEOBJ_C_BROOM = 420;
 		public const int HAVEOBJ_C_CO_FRYPAN = 421;
 		public const int HAVEOBJ_C_CO_POT = 422;
 		public const int HAVEOBJ_C_CO_KNIFE = 423;

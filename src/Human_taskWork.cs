@@ -694,7 +694,7 @@ namespace game
 						ChangeWorkPhase (15);
 					}
 				} else if (workPhase_ == 10) {
-					apdat_.frmGame_.errLine_ = HAVEOBJ_SHOPBAG04;
+					apdat_.frmGame_.errLine_ = 407;
 					ChangeWorkPhase (15);
 					Human sitHuman = work_human_;
 					apdat_.frmGame_.errLine_ = 408;
@@ -768,11 +768,11 @@ namespace game
 					//終了
 					apdat_.frmGame_.errLine_ = 419;
 					AddCommandActShelfFinish ();
-					apdat_.frmGame_.errLine_ = HAVEOBJ_C_BROOM;
+					apdat_.frmGame_.errLine_ = 420;
 					ChangeTaskState (0);
-					apdat_.frmGame_.errLine_ = HAVEOBJ_C_CO_FRYPAN;
+					apdat_.frmGame_.errLine_ = 421;
 				}
-				apdat_.frmGame_.errLine_ = HAVEOBJ_C_CO_POT;
+				apdat_.frmGame_.errLine_ = 422;
 
 				/////////////////////
 				//厨房の物を運ぶ
