@@ -778,7 +778,7 @@ namespace game
 						Shelf sh = Shelf.GetShelfFromUid(ary[ 1], map_);
 						if (sh != null)
 						{
-							sh.bicycleNum_ = main.AppData.Clamp(sh.bicycleNum_ + ary[ 2], 0, WORKID_TALK_CLERK);
+							sh.bicycleNum_ = main.AppData.Clamp(sh.bicycleNum_ + ary[ 2], 0, 6);
 						}
 						script_.RemoveElementAt(0);
 						continue;
@@ -1500,7 +1500,7 @@ namespace game
 						}
 						if (targetSh.tempTakeNum_ > 0)
 						{
-							if (buyInterestMeter_[ 2] < BUYINTEREST_METER_MAX_ && (buyInterestMeter_[ 5] == 0 || buyInterestMeter_[ 2] < WORKID_TALK_CLERK))
+							if (buyInterestMeter_[ 2] < BUYINTEREST_METER_MAX_ && (buyInterestMeter_[ 5] == 0 || buyInterestMeter_[ 2] < 6))
 							{
 								// Scaled by the store's percentage for this guest's generation and
 								// gender, using integer division, so 3 * 70 / 100 is 2. The result

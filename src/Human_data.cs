@@ -82,7 +82,6 @@ namespace game
 		public const int SCR_ACT_REGI_FINISH = 77;
 		public const int SCR_ACT_SHOP_RETURN = 78;
 		public const int SCR_FOLLOW_LEADER = 79;
-		/// <summary>Also the top of the teamwork scale.</summary>
 		public const int SCR_USESHELF_USE_SET = 80;
 		public const int SCR_SET_SHELF_ITEM = 81;
 		public const int SCR_MOVE_TABLE_CHAIR = 82;

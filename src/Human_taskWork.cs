@@ -621,7 +621,7 @@ namespace game
 						AddCommandTalkWaitClerk (CLERK_TALK_CLERK_TIME [CLERK_TALK_CLERK_TIME.Length - 2], 1 - qId);
 						AddCommandWaitStop (CLERK_TALK_CLERK_TIME [CLERK_TALK_CLERK_TIME.Length - 1] - CLERK_TALK_CLERK_TIME [CLERK_TALK_CLERK_TIME.Length - 2]);
 						sitHuman.ClearScript ();
-						sitHuman.workPhaseCnt_=WORKID_TALK_CLERK;
+						sitHuman.workPhaseCnt_=6;
 						sitHuman.AddCommandTalkWaitClerk (CLERK_TALK_CLERK_TIME [CLERK_TALK_CLERK_TIME.Length - 1], qId);
 						sitHuman.AddCommandFlagOff(FLG_WAIT_TALK_CLERK);
 						AddCommandDecreasePhysical(6,-1);
@@ -632,7 +632,7 @@ namespace game
 					if(JMath.Abs(GetGuestData().lv_-work_human_.GetGuestData().lv_)<=5){
 						
 						var wrkLvl=map_.GetTeamWorkValue();
-						var per=AppData.RateConvert(wrkLvl,0,SCR_USESHELF_USE_SET,4,12);
+						var per=AppData.RateConvert(wrkLvl,0,80,4,12);
 						if(AppData.Random(100)<per){
 							Item item = Item.RegistItemObj (0, map_, this);
 							if (item != null) {
