@@ -156,7 +156,7 @@ namespace game
 							// This local hides the field state_ for this block only. The field is
 							// left as it was, and the value goes only to ChangeShoppingState.
 							int state_ = 0;
-							if (uid == 2 || uid == 8)
+							if (uid == STATE_REGI_FROMSHOP_OUT || uid == STATE_REGI_FROMSHOP_OUT2BYCLE)
 							{
 								state_ = SHOPPINGSTATE_RETURN;
 							}
@@ -164,11 +164,11 @@ namespace game
 							{
 								state_ = 1;
 							}
-							else if (uid == 6)
+							else if (uid == STATE_REGI_INIT2END)
 							{
 								state_ = 10;
 								data.StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
-								if (storeFormData.regiType_ == 0)
+								if (storeFormData.regiType_ == REGITYPE_SELFPAY)
 								{
 									Regist_charaFukidashi(47);
 								}
@@ -197,7 +197,7 @@ namespace game
 								if (ary[ 1] == 0 || ary[ 1] == 1)
 								{
 									data.StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
-									if (storeFormData.regiType_ == 0)
+									if (storeFormData.regiType_ == REGITYPE_SELFPAY)
 									{
 										if (buyList_.Size() == 0)
 										{
@@ -333,7 +333,7 @@ namespace game
 								// with a short stop: reset the pose, wait 10 frames, release the
 								// shelf.
 								ClearScript();
-								AddCommandChangeSeb(0);
+								AddCommandChangeSeb(SEB_NORMAL);
 								AddCommandWaitStop(10);
 								AddCommandDeleteShelfUserList();
 								continue;
@@ -964,7 +964,7 @@ namespace game
 						script_.RemoveElementAt(0);
 						continue;
 					}
-					else if (com == 64)
+					else if (com == SCR_USESHELF_ORDER)
 					{
 						Shelf targetSh = Shelf.GetShelfFromUid(useShelf_[ 3], map_);
 						// Ends the use if the shelf is gone or if a table already holds another
@@ -2051,7 +2051,7 @@ namespace game
 						}
 						else if (storeFormData.regiType_ == REGITYPE_HITORIACT)
 						{
-							AddCommandGoTenantRegist(6);
+							AddCommandGoTenantRegist(STATE_REGI_INIT2END);
 						}
 						else if (storeFormData.regiType_ == REGITYPE_COLLECTION)
 						{

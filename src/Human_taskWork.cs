@@ -117,7 +117,7 @@ namespace game
                                 sumSe += addCommoditySe;
 							}
 							sumTime += sumSe;
-							if (stfData.regiType_ == 1) {
+							if (stfData.regiType_ == REGITYPE_HITORIACT) {
 								// With regiType_ 1 the income is the admission fee times the group
 								// size instead of the purchase price. The guest's money is still
 								// reduced by buyPrice further down.
@@ -158,8 +158,8 @@ namespace game
 							human.ClearScript ();
 							human.AddCommandFlagOn (FLG_FINISH_REGI);
 							human.AddCommandSetHaveObj (-1);
-							human.AddCommandSetHaveIconValue(-1,0,false);
-							human.AddCommandChangeSeb(0);
+							human.AddCommandSetHaveIconValue(SERVEICONKIND_NONE,0,false);
+							human.AddCommandChangeSeb(SEB_NORMAL);
 							human.AddCommandWaitStop (REGI_ACT_TIME_GUEST [0]);
 							// This reads what the guest holds now. The SetHaveObj(-1) queued above
 							// has not run yet, so the held item is still visible here. That
@@ -171,7 +171,7 @@ namespace game
 							}
 							human.AddCommandChangeSeb(3);
 							human.AddCommandWait (REGI_ACT_TIME_GUEST [1]);
-							human.AddCommandChangeSeb(0);
+							human.AddCommandChangeSeb(SEB_NORMAL);
 							human.AddCommandWaitStop (endTime);
 					
 							if (crtHaveObj != -1) {
@@ -194,7 +194,7 @@ namespace game
 							}
 							//ハッピー度合いでふきだしを変化させる
 							if (AppData.Random (10000) < 10000 && human.GetNicoIconIndex () != 3) {
-								if (stfData.regiType_ == 1) {
+								if (stfData.regiType_ == REGITYPE_HITORIACT) {
 									human.AddCommandRegistFukidashi (38, 0, 0);
 								} else {
 									human.AddCommandRegistFukidashi (37, 0, 0);
@@ -205,7 +205,7 @@ namespace game
 							if (IsInviteGuestData ()) {
 								human.AddCommandStockExpEva (miniStatisfyPt, fukidashiTime);
 							}
-							if (apdat_.storeFormData_ [map_.store_.storeP_[0]].regiType_ == 0) {
+							if (apdat_.storeFormData_ [map_.store_.storeP_[0]].regiType_ == REGITYPE_SELFPAY) {
 								human.AddCommandStartExp (fukidashiTime + 1);
 							}
 							human.AddCommandActRegiFinish ();
@@ -246,14 +246,14 @@ namespace game
 				if (workPhase_ == 0) {
 					//入店
 					ChangeWorkPhase (1);
-					AddCommandChangeSeb(0);
+					AddCommandChangeSeb(SEB_NORMAL);
 					AddCommandSetHaveIconValue(18,-1,true);
 					AddCommandGoTenantRegist (20);
 					
 				} else if (workPhase_ == 1) {
 					//包丁を持つ
 					ChangeWorkPhase (2);
-					AddCommandSetHaveIconValue(-1,0,false);
+					AddCommandSetHaveIconValue(SERVEICONKIND_NONE,0,false);
 					AddCommandUseShelfClerkKitchenGet(1);
 				} else if (workPhase_ == 2) {
 					//移動
@@ -297,19 +297,19 @@ namespace game
 						if(shelf.GetShelfData().GetMapchipData().spShelfInfo_==23){
 							
 							// For this special shelf the facing does not depend on the use
-							// direction. On the near side it is 0 or 3, and on the far side 2 or
-							// 1, chosen by whether the shelf direction is even.
+							// direction. On the near side it is up or left, and on the far side down
+							// or right, chosen by whether the shelf direction is even.
 							if(!isUseOtherSide_){
 								if(shelf.direct_%2==0){
-									useDirect=0;
+									useDirect=DIRECT_UP;
 								}else{
-									useDirect=3;
+									useDirect=DIRECT_LEFT;
 								}
 							}else{
 								if(shelf.direct_%2==0){
-									useDirect=2;
+									useDirect=DIRECT_DOWN;
 								}else{
-									useDirect=1;
+									useDirect=DIRECT_RIGHT;
 								}
 							}
 
@@ -343,7 +343,7 @@ namespace game
 					se = AppData.RateConvert (paramEva, 0, 1000, COOKING_ACT_TIME_CLERK [1], COOKING_ACT_TIME_CLERK [1] * 40 / 100);
 					AddCommandSebStop (se, 3, 1);
 					greatestSum += se;
-					AddCommandSetHaveIconValue(-1,0,false);
+					AddCommandSetHaveIconValue(SERVEICONKIND_NONE,0,false);
 					StoreFormData stfData = apdat_.storeFormData_ [map_.store_.storeP_ [0]];
 					
 					var bringGoodsId = work_ary_ != null ? work_ary_ [3] : apdat_.goodsData_ [stfData.baseGoods_].id_;
@@ -386,13 +386,13 @@ namespace game
 					var goodsId = work_ary_ != null ? work_ary_ [3] : apdat_.goodsData_ [stfData.baseGoods_].id_;
 					var stockNum = 1; //一度に取るのは1個
 					var goodsData = apdat_.goodsData_ [goodsId];
-					if (human.GetHaveMoney (0) > 0) {
+					if (human.GetHaveMoney (MONEY_ID_YEN) > 0) {
 						if (goodsData.GetParam (0, map_) > 0) {
 							// The take count lies between 40% of what the guest can afford and
 							// that amount. With money 1000 and price 100, maxNum is 10 (if the
 							// take limit allows), min is 4, and stockNum is drawn upward from 4.
 							// The lower clamp of 2 keeps min at 1 even for poorer guests.
-							var maxNum = AppData.Clamp (human.GetHaveMoney (0) / goodsData.GetParam (0, map_), 2, GetOneTakeNumMax (true));
+							var maxNum = AppData.Clamp (human.GetHaveMoney (MONEY_ID_YEN) / goodsData.GetParam (0, map_), 2, GetOneTakeNumMax (true));
 							var min = AppData.ClampMin (maxNum * 40 / 100, 1);
 							var val = (min + AppData.Random (maxNum - min + 1));
 							stockNum = val;
@@ -425,7 +425,7 @@ namespace game
                         memberHuman.AddCommandEffectVStop(16, memberHuman.screen_pos_[0], memberHuman.screen_pos_[1], 0, sidemenuStatisfyPt);
 						memberHuman.StockExp(expId);
 	
-						memberHuman.AddCommandChangeSeb(0);
+						memberHuman.AddCommandChangeSeb(SEB_NORMAL);
 						if (shelf!=null) {
 							if (i == 0) {
 								memberHuman.AddCommandMoveTableChair (shelf.uid_, human.isUseOtherSide_ ? 1 : 0);
@@ -497,7 +497,7 @@ namespace game
 							item.dropItemValue_ = Item.GetDropItemDataCategory (0, this).id_;
 						}
 					}
-					ChangeTaskState (0);
+					ChangeTaskState (TASKSTATE_NORMAL);
 					SetNormalWorkRandom();
 				} 
 				
@@ -527,7 +527,7 @@ namespace game
 						var isEnd = false;
 						isEnd = Proc_move_justPos (goalPos_, GetMoveSpeedEva ()); //目的地に着いた
 						if (isEnd) {
-							ChangeDirect (1);
+							ChangeDirect (DIRECT_RIGHT);
 							sebCnt_ = 0;
 							ChangeWorkPhase (10);
 						}
@@ -579,7 +579,7 @@ namespace game
 				/////////////////////
 				//店員同士の会話
 				/////////////////////	
-			} else if (workId_ == 6) {
+			} else if (workId_ == WORKID_TALK_CLERK) {
 				if (workPhase_ == 0) {
 					//入店移動
 					ChangeWorkPhase (5);
@@ -592,7 +592,7 @@ namespace game
 					var isEnd = false;
 					isEnd = Proc_move_justPos (goalPos_, GetMoveSpeedEva ()); //目的地に着いた
 					if (isEnd) {
-						ChangeDirect (1);
+						ChangeDirect (DIRECT_RIGHT);
 						sebCnt_ = 0;
 						ChangeWorkPhase (10);
 					}
@@ -624,7 +624,7 @@ namespace game
 						sitHuman.workPhaseCnt_=6;
 						sitHuman.AddCommandTalkWaitClerk (CLERK_TALK_CLERK_TIME [CLERK_TALK_CLERK_TIME.Length - 1], qId);
 						sitHuman.AddCommandFlagOff(FLG_WAIT_TALK_CLERK);
-						AddCommandDecreasePhysical(6,-1);
+						AddCommandDecreasePhysical(WORKID_TALK_CLERK,-1);
 					}
 					//終了フェーズに遷移する
 				} else if (workPhase_ == 15) {
@@ -686,7 +686,7 @@ namespace game
 						var isEnd = false;
 						isEnd = Proc_move_justPos (goalPos_, GetMoveSpeedEva ()); //目的地に着いた
 						if (isEnd) {
-							ChangeDirect (1);
+							ChangeDirect (DIRECT_RIGHT);
 							sebCnt_ = 0;
 							ChangeWorkPhase (10);
 						}
@@ -769,7 +769,7 @@ namespace game
 					apdat_.frmGame_.errLine_ = 419;
 					AddCommandActShelfFinish ();
 					apdat_.frmGame_.errLine_ = 420;
-					ChangeTaskState (0);
+					ChangeTaskState (TASKSTATE_NORMAL);
 					apdat_.frmGame_.errLine_ = 421;
 				}
 				apdat_.frmGame_.errLine_ = 422;
@@ -813,7 +813,7 @@ namespace game
 				/////////////////////
 				//調理
 				/////////////////////
-			} else if (workId_ == 9) {
+			} else if (workId_ == WORKID_USE_KITCHEN_SHELF) {
 				if (workPhase_ == 0) {
 					//入店移動
 					ChangeWorkPhase (10);
@@ -821,7 +821,7 @@ namespace game
 				} else if (workPhase_ == 10) {
 					ChangeWorkPhase (15);
 					AddCommandUseShelfClerkCook ();
-					AddCommandDecreasePhysical (9, 4);
+					AddCommandDecreasePhysical (WORKID_USE_KITCHEN_SHELF, 4);
 				} else if (workPhase_ == 15) {
 					SetNormalWorkRandom();
 				}
@@ -843,15 +843,15 @@ namespace game
 					for (var i = 0; i < map.autoDoorList_.Size (); i++) {
 						object[] obj = (object[])map.autoDoorList_.ElementAt (i);
 						int[] autoDoor = (int[])obj [0];
-						// The first door at the work address decides the facing: type 0 faces 1
-						// and type 1 faces 2. Any other type, or no matching door, keeps the
+						// The first door at the work address decides the facing: type 0 faces right
+						// and type 1 faces down. Any other type, or no matching door, keeps the
 						// current facing.
 						if (autoDoor [2] == work_address2_ [0] && autoDoor [3] == work_address2_ [1]) {
 							var mtd=autoDoor[0];
 							if(mtd==0){
-								useDir=1;
+								useDir=DIRECT_RIGHT;
 							}else if(mtd==1){
-								useDir=2;
+								useDir=DIRECT_DOWN;
 							}
 							break;
 						}
@@ -867,7 +867,7 @@ namespace game
 					AddCommandShutterWork (workId_ == 10 ? 0:1, work_address2_ [0], work_address2_ [1]);
 					AddCommandChangeSeb (3);
 					AddCommandWait (HUMAN_ANIME[3][HUMAN_ANIME[3].Length-1]);
-					AddCommandChangeSeb (0);
+					AddCommandChangeSeb (SEB_NORMAL);
 					AddCommandWaitStop (10);
 
 					AddCommandDecreasePhysical(10,-1);
@@ -904,21 +904,21 @@ namespace game
 					}
 					apdat_.AddEffectVStop(8,map_.mapIndex_,screen_pos_[0],screen_pos_[1]+30,0,type);
 					var toD=-1;
-					// When picking up, the clerk turns to direction 1 if facing 0, and to 2 if
-					// facing 3. Other facings stay as they are.
-					if(direct_==0){
-						toD=1;
-					}else if(direct_==3){
-						toD=2;
+					// When picking up, the clerk turns right if facing up, and down if facing
+					// left. Other facings stay as they are.
+					if(direct_==DIRECT_UP){
+						toD=DIRECT_RIGHT;
+					}else if(direct_==DIRECT_LEFT){
+						toD=DIRECT_DOWN;
 					}
 					if(toD!=-1){
 						ChangeDirect(toD);
 					}
-					AddCommandItemChangeState(2);
+					AddCommandItemChangeState(Item.STATE_GETUP);
 					AddCommandSmile(main.AppData.EFTIME_GETTRESURE[main.AppData.EFTIME_GETTRESURE.Length-1]);
 					AddCommandSebStop(main.AppData.EFTIME_GETTRESURE[main.AppData.EFTIME_GETTRESURE.Length-1],9,HUMAN_ANIME[9][0]+1);
-					AddCommandItemChangeState(3);
-					AddCommandChangeSeb (0);
+					AddCommandItemChangeState(Item.STATE_DELETE);
+					AddCommandChangeSeb (SEB_NORMAL);
 					AddCommandDecreasePhysical(12,-1);
 				} else if (workPhase_ ==15) {
 					SetNormalWorkRandom();
@@ -927,7 +927,7 @@ namespace game
 				/////////////////////
 				//掃除
 				/////////////////////	
-			} else if (workId_ == 13) {
+			} else if (workId_ == WORKID_CLEAN) {
 				if (workPhase_ == 0) {
 					//入店移動
 					ChangeWorkPhase (10);
@@ -954,9 +954,9 @@ namespace game
 						AddCommandChangeDirect(dir);
 						AddCommandWait(AppData.Random(100)<50?se:se*2);
 					}
-					AddCommandChangeSeb(0);
+					AddCommandChangeSeb(SEB_NORMAL);
 					AddCommandDecreasePhysical(WORKID_CLEAN,-1);
-					AddCommandItemChangeState(3);
+					AddCommandItemChangeState(Item.STATE_DELETE);
 
 				} else if (workPhase_ ==15) {
 					SetNormalWorkRandom();
