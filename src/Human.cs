@@ -152,29 +152,27 @@ namespace game
 						if (setFlg)
 						{
 							ChangeGoState(ary[ 1]);
-							int uid = ary[ 1];
-							// This local hides the field state_ for this block only. The field is
-							// left as it was, and the value goes only to ChangeShoppingState.
-							int state_ = 0;
-							if (uid == STATE_REGI_FROMSHOP_OUT || uid == STATE_REGI_FROMSHOP_OUT2BYCLE)
+							int goStateId = ary[ 1];
+							int shoppingState = 0;
+							if (goStateId == STATE_REGI_FROMSHOP_OUT || goStateId == STATE_REGI_FROMSHOP_OUT2BYCLE)
 							{
-								state_ = SHOPPINGSTATE_RETURN;
+								shoppingState = SHOPPINGSTATE_RETURN;
 							}
-							else if (uid == 26)
+							else if (goStateId == 26)
 							{
-								state_ = 1;
+								shoppingState = 1;
 							}
-							else if (uid == STATE_REGI_INIT2END)
+							else if (goStateId == STATE_REGI_INIT2END)
 							{
-								state_ = 10;
+								shoppingState = 10;
 								data.StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
 								if (storeFormData.regiType_ == REGITYPE_SELFPAY)
 								{
 									Regist_charaFukidashi(47);
 								}
 							}
-							ChangeShoppingState(state_);
-							AddCommandGoShelfUpdate(uid);
+							ChangeShoppingState(shoppingState);
+							AddCommandGoShelfUpdate(goStateId);
 						}
 						else
 						{
@@ -737,14 +735,14 @@ namespace game
 						Map map = this.map_;
 						for (int i = 0; i < map.autoDoorList_.Size(); i++)
 						{
-							object[] ary2 = (object[]) map.autoDoorList_.ElementAt(i);
-							int[] ary3 = (int[]) ary2[ 0];
-							if (ary3[ 2] == ary[ 2] && ary3[ 3] == ary[ 3])
+							object[] obj = (object[]) map.autoDoorList_.ElementAt(i);
+							int[] autoDoor = (int[]) obj[ 0];
+							if (autoDoor[ 2] == ary[ 2] && autoDoor[ 3] == ary[ 3])
 							{
 								// Only the first door matching ary[2] and ary[3] is set: 2 when
 								// ary[1] is 0, otherwise 3. Its counter restarts.
-								ary3[ 8] = ary[ 1] == 0 ? 2 : 3;
-								ary3[ 9] = 0;
+								autoDoor[ 8] = ary[ 1] == 0 ? 2 : 3;
+								autoDoor[ 9] = 0;
 								break;
 							}
 						}
@@ -976,8 +974,6 @@ namespace game
 							continue;
 						}
 						data.ShelfData shelfData = targetSh.GetShelfData();
-						// This state_ is the field. The local of the same name exists only inside
-						// the SCR_USESHELF branch.
 						if (state_ % 100 == 0)
 						{
 							bool otherShelfUser = false;
@@ -1554,10 +1550,10 @@ namespace game
 							int[] cookData = null;
 							for (int i = 0; i < targetSh.cookList_.Size(); i++)
 							{
-								int[] ary2 = (int[]) targetSh.cookList_.ElementAt(i);
-								if (ary2[ 0] == COOK_NOWCOOKING || ary2[ 0] == 1)
+								int[] cookAry = (int[]) targetSh.cookList_.ElementAt(i);
+								if (cookAry[ 0] == COOK_NOWCOOKING || cookAry[ 0] == 1)
 								{
-									cookData = ary2;
+									cookData = cookAry;
 									break;
 								}
 							}
