@@ -94,24 +94,20 @@ namespace game
 							if (goalPos_.x_ < 0.0f)
 							{
 								temp_address2[0] = 0;
-								temp_address2[1] = temp_address2[1];
 								UserData.ConvertAddress2ToGlobal_center(temp_address2, goalPos_);
 							}
 							else if (goalPos_.x_ > limitLenX)
 							{
 								temp_address2[0] = map_.mapchip_[0].Length * 2 - 1;
-								temp_address2[1] = temp_address2[1];
 								UserData.ConvertAddress2ToGlobal_center(temp_address2, goalPos_);
 							}
 							if (goalPos_.z_ < 0.0f)
 							{
-								temp_address2[0] = temp_address2[0];
 								temp_address2[1] = 0;
 								UserData.ConvertAddress2ToGlobal_center(temp_address2, goalPos_);
 							}
 							else if (goalPos_.z_ > limitLenZ)
 							{
-								temp_address2[0] = temp_address2[0];
 								temp_address2[1] = map_.mapchip_.Length * 2 - 1;
 								UserData.ConvertAddress2ToGlobal_center(temp_address2, goalPos_);
 							}
@@ -264,7 +260,7 @@ namespace game
 							AddCommandUseShelfMoveUsePos();
 							// Guests, notes and command 18 take the guest use path. Clerks get
 							// their own sequence built from the command id.
-							if ((charaType_ == CHARATYPE_GUEST || charaType_ == CHARATYPE_NOTE || com == 18))
+							if (charaType_ == CHARATYPE_GUEST || charaType_ == CHARATYPE_NOTE || com == 18)
 							{
 								AddCommandUseShelfUseSet();
 								AddCommandUseShelfUse(com);
@@ -516,7 +512,7 @@ namespace game
 						}
 						else if (ary[ 1] < BARKER_NOTICE_ANIME[ 1])
 						{
-							pos_.y_ = main.AppData.GetParabolaValue(6.0f, (int) BARKER_NOTICE_ANIME[ 1] - BARKER_NOTICE_ANIME[ 0], ary[ 1] - BARKER_NOTICE_ANIME[ 0]);
+							pos_.y_ = main.AppData.GetParabolaValue(6.0f, BARKER_NOTICE_ANIME[ 1] - BARKER_NOTICE_ANIME[ 0], ary[ 1] - BARKER_NOTICE_ANIME[ 0]);
 						}
 						else if (ary[ 1] < BARKER_NOTICE_ANIME[ 2])
 						{
@@ -593,20 +589,16 @@ namespace game
 							// normal pose with frame 0 is used.
 							if (ary[ 3] == 0)
 							{
+								if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 0] < HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2)
 								{
-									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 0] < HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2)
+									if (seb_ != 9)
 									{
-										if (seb_ != 9)
-										{
-											ChangeSeb(9);
-										}
-										normalSeb = false;
-										{
-											if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 0] == 0 && main.AppData.Random(100) < 60)
-											{
-												SetSmileCnt(HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2);
-											}
-										}
+										ChangeSeb(9);
+									}
+									normalSeb = false;
+									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 0] == 0 && main.AppData.Random(100) < 60)
+									{
+										SetSmileCnt(HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2);
 									}
 								}
 							}
@@ -619,20 +611,16 @@ namespace game
 						{
 							if (ary[ 3] == 1)
 							{
+								if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 2] < HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2)
 								{
-									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 2] < HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2)
+									if (seb_ != 9)
 									{
-										if (seb_ != 9)
-										{
-											ChangeSeb(9);
-										}
-										normalSeb = false;
-										{
-											if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 2] == 0 && main.AppData.Random(100) < 60)
-											{
-												SetSmileCnt(HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2);
-											}
-										}
+										ChangeSeb(9);
+									}
+									normalSeb = false;
+									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 2] == 0 && main.AppData.Random(100) < 60)
+									{
+										SetSmileCnt(HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2);
 									}
 								}
 							}
@@ -1606,9 +1594,8 @@ namespace game
 									
 									for (int i = 0; i < times; i++)
 									{
-										int tw = time;
-										AddCommandWait(tw);
-										addPt += tw;
+										AddCommandWait(time);
+										addPt += time;
 									}
 								}
 								else if (kType == 0)
@@ -1687,18 +1674,15 @@ namespace game
 								Shelf kitchenShelf = work_shelf_;
 								if (kitchenShelf != null && work_ary_ != null)
 								{
-									if (useParam == USEPARAM_CLERKKITCHEN_KITCHENRELEASECOOK)
+									for (int i = 0; i < work_shelf_.cookList_.Size(); i++)
 									{
-										for (int i = 0; i < work_shelf_.cookList_.Size(); i++)
+										int[] cookData = (int[]) work_shelf_.cookList_.ElementAt(i);
+										if (cookData[ 2] == work_ary_[ 2])
 										{
-											int[] cookData = (int[]) work_shelf_.cookList_.ElementAt(i);
-											if (cookData[ 2] == work_ary_[ 2])
-											{
-												// The dish with this unique id goes back to the
-												// material stage with its progress reset.
-												cookData[ 0] = COOK_NOWMATERIALING;
-												cookData[ 1] = 0;
-											}
+											// The dish with this unique id goes back to the
+											// material stage with its progress reset.
+											cookData[ 0] = COOK_NOWMATERIALING;
+											cookData[ 1] = 0;
 										}
 									}
 								}
@@ -1741,17 +1725,14 @@ namespace game
 							{
 								if (targetSh != null && work_ary_ != null && work_shelf_ != null)
 								{
-									if (work_ary_ != null)
+									// Removes only the last entry carrying this unique id.
+									for (int i = work_shelf_.cookList_.Size() - 1; i >= 0; i--)
 									{
-										// Removes only the last entry carrying this unique id.
-										for (int i = work_shelf_.cookList_.Size() - 1; i >= 0; i--)
+										int[] aryChCookWaitList = (int[]) work_shelf_.cookList_.ElementAt(i);
+										if (aryChCookWaitList[ 2] == work_ary_[ 2])
 										{
-											int[] aryChCookWaitList = (int[]) work_shelf_.cookList_.ElementAt(i);
-											if (aryChCookWaitList[ 2] == work_ary_[ 2])
-											{
-												work_shelf_.cookList_.RemoveElementAt(i);
-												break;
-											}
+											work_shelf_.cookList_.RemoveElementAt(i);
+											break;
 										}
 									}
 									targetSh.CountGuestUse(this);
@@ -1851,7 +1832,7 @@ namespace game
 							Regist_charaFukidashi(CHARA_FUKIDASHI_MON);
 							int ud = targetSh.GetUseDirect(isUseOtherSide_);
 							ChangeDirect(ud);
-							if (shoppingState_ != 21 && shoppingState_ != 21)
+							if (shoppingState_ != 21)
 							{
 								ChangeShoppingState(21);
 							}
@@ -1974,7 +1955,7 @@ namespace game
 								{
 									targetSh.userGroupList_.RemoveElementFast(group_);
 									// The next shelf use picks a random side.
-									isUseOtherSide_ = (main.AppData.Random(2) == 0 ? true : false);
+									isUseOtherSide_ = main.AppData.Random(2) == 0;
 								}
 								ChangeSeb(SEB_NORMAL);
 								for (int i = 1; i < group_.sub_.Length; i++)
@@ -2149,12 +2130,11 @@ namespace game
 							sh.itemParam_[ 3] = ary[ 5];
 							sh.itemParam_[ 4] = ary[ 6];
 							sh.itemParam_[ 5] = ary[ 7];
-							int n = ary[ 8];
 							if (sh.itemParam_[ 0] == SHELFKIND_COOK)
 							{
 								// A cook item adds its goods, taken from itemParam_[5], to the buy
 								// list ary[8] times.
-								AddBuyListCook(sh, apdat_.goodsData_[sh.itemParam_[ 5]], n);
+								AddBuyListCook(sh, apdat_.goodsData_[sh.itemParam_[ 5]], ary[ 8]);
 							}
 						}
 						continue;

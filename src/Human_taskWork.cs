@@ -15,7 +15,7 @@ namespace game
 		public void Update_taskWork ()
 		{
 			//スクリプト存在時は時関数停止
-			if ((script_.Size () > 0)) {
+			if (script_.Size () > 0) {
 				// While any queued command remains, no phase logic runs. Each phase below switches
 				// phase first and then queues commands, so the next phase only runs once those
 				// commands have drained.
@@ -281,7 +281,7 @@ namespace game
 							//ここで手前か、奥どっちが近いかを計測する
 							var xlen = JMath.Abs ((temp_goal1.x_ - pos_.x_) * (temp_goal1.x_ - pos_.x_) + (temp_goal1.z_ - pos_.z_) * (temp_goal1.z_ - pos_.z_));
 							var xlen2 = JMath.Abs ((temp_goal2.x_ - pos_.x_) * (temp_goal2.x_ - pos_.x_) + (temp_goal2.z_ - pos_.z_) * (temp_goal2.z_ - pos_.z_));
-							isUseOtherSide_ = xlen2 < xlen ? true : false;
+							isUseOtherSide_ = xlen2 < xlen;
 						}
 						goalPos_.Set (GetShelfUsePos (true, shelf, goalPos_, isUseOtherSide_, map_));
 					}
@@ -394,8 +394,7 @@ namespace game
 							// The lower clamp of 2 keeps min at 1 even for poorer guests.
 							var maxNum = AppData.Clamp (human.GetHaveMoney (MONEY_ID_YEN) / goodsData.GetParam (0, map_), 2, GetOneTakeNumMax (true));
 							var min = AppData.ClampMin (maxNum * 40 / 100, 1);
-							var val = (min + AppData.Random (maxNum - min + 1));
-							stockNum = val;
+							stockNum = min + AppData.Random (maxNum - min + 1);
 						}
 					}
 					
