@@ -1,5 +1,3 @@
-using java.lang;
-
 namespace game
 {
 	/// <summary>

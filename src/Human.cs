@@ -1,11 +1,8 @@
 using System;
 using bririlin.unity.util;
 using main;
-using java.lang;
 using bririlin.common;
-using java.util;
 using data;
-using util;
 using SerializableObject = bririlin.serializable.SerializableObject;
 
 #pragma warning disable 162
@@ -912,7 +909,7 @@ namespace game
 							{
 								break;
 							}
-							int len = JMath.Abs(targetAdds[ i][ 0] - address2_[ 0]) + JMath.Abs(targetAdds[ i][ 1] - address2_[ 1]);
+							int len = Math.Abs(targetAdds[ i][ 0] - address2_[ 0]) + Math.Abs(targetAdds[ i][ 1] - address2_[ 1]);
 							if (len < min)
 							{
 								min = len;
@@ -1141,7 +1138,7 @@ namespace game
 											{
 												break;
 											}
-											int len = JMath.Abs(address2_[ 0] - belongAdds[ i][ 0]) + JMath.Abs(address2_[ 1] - belongAdds[ i][ 1]);
+											int len = Math.Abs(address2_[ 0] - belongAdds[ i][ 0]) + Math.Abs(address2_[ 1] - belongAdds[ i][ 1]);
 											if (len < min)
 											{
 												min = len;

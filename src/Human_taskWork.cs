@@ -1,6 +1,6 @@
 using bririlin.unity.util;
 using main;
-using java.lang;
+using System;
 using data;
 using game;
 
@@ -279,8 +279,8 @@ namespace game
 							}
 						} else {
 							//ここで手前か、奥どっちが近いかを計測する
-							var xlen = JMath.Abs ((temp_goal1.x_ - pos_.x_) * (temp_goal1.x_ - pos_.x_) + (temp_goal1.z_ - pos_.z_) * (temp_goal1.z_ - pos_.z_));
-							var xlen2 = JMath.Abs ((temp_goal2.x_ - pos_.x_) * (temp_goal2.x_ - pos_.x_) + (temp_goal2.z_ - pos_.z_) * (temp_goal2.z_ - pos_.z_));
+							var xlen = Math.Abs ((temp_goal1.x_ - pos_.x_) * (temp_goal1.x_ - pos_.x_) + (temp_goal1.z_ - pos_.z_) * (temp_goal1.z_ - pos_.z_));
+							var xlen2 = Math.Abs ((temp_goal2.x_ - pos_.x_) * (temp_goal2.x_ - pos_.x_) + (temp_goal2.z_ - pos_.z_) * (temp_goal2.z_ - pos_.z_));
 							isUseOtherSide_ = xlen2 < xlen;
 						}
 						goalPos_.Set (GetShelfUsePos (true, shelf, goalPos_, isUseOtherSide_, map_));
@@ -628,7 +628,7 @@ namespace game
 					//終了フェーズに遷移する
 				} else if (workPhase_ == 15) {
 					//仕事終了
-					if(JMath.Abs(GetGuestData().lv_-work_human_.GetGuestData().lv_)<=5){
+					if(Math.Abs(GetGuestData().lv_-work_human_.GetGuestData().lv_)<=5){
 						
 						var wrkLvl=map_.GetTeamWorkValue();
 						var per=AppData.RateConvert(wrkLvl,0,80,4,12);
