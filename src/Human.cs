@@ -38,7 +38,7 @@ namespace game
 						// A flag value of 1 sets FLG_WAIT_JUST on every call while the wait runs.
 						if (ary[ 2] == 1)
 						{
-							flag_ = bririlin.unity.util.BitUtil.On(flag_, FLG_WAIT_JUST);
+							flag_ = BitUtil.On(flag_, FLG_WAIT_JUST);
 						}
 						// Counts down. A wait of 3 stays for two calls and is removed on the
 						// third, and the next command then runs in that same call.
@@ -64,13 +64,13 @@ namespace game
 					}
 					else if (com == SCR_FLG_ON)
 					{
-						flag_ = bririlin.unity.util.BitUtil.On(flag_, ary[ 1]);
+						flag_ = BitUtil.On(flag_, ary[ 1]);
 						script_.RemoveElementAt(0);
 						continue;
 					}
 					else if (com == SCR_FLG_OFF)
 					{
-						flag_ = bririlin.unity.util.BitUtil.Off(flag_, ary[ 1]);
+						flag_ = BitUtil.Off(flag_, ary[ 1]);
 						script_.RemoveElementAt(0);
 						continue;
 					}
@@ -158,7 +158,7 @@ namespace game
 							else if (goStateId == STATE_REGI_INIT2END)
 							{
 								shoppingState = 10;
-								data.StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
+								StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
 								if (storeFormData.regiType_ == REGITYPE_SELFPAY)
 								{
 									Regist_charaFukidashi(47);
@@ -187,7 +187,7 @@ namespace game
 								}
 								if (ary[ 1] == 0 || ary[ 1] == 1)
 								{
-									data.StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
+									StoreFormData storeFormData = apdat_.storeFormData_[map_.store_.storeP_[ 0]];
 									if (storeFormData.regiType_ == REGITYPE_SELFPAY)
 									{
 										if (buyList_.Size() == 0)
@@ -317,7 +317,7 @@ namespace game
 						Shelf sh = Shelf.GetShelfFromUid(ary[ 1], map_);
 						if (sh != null)
 						{
-							data.GoodsData goodsData = sh.GetGoodsData();
+							GoodsData goodsData = sh.GetGoodsData();
 							if (goodsData == null || !map_.IsExistGoodsMaterial(goodsData) || sh.goods_[ 1] >= sh.GetStockMax())
 							{
 								// No goods, no material or a full shelf replaces the whole script
@@ -347,7 +347,7 @@ namespace game
 						{
 							sh.SubShopProduct(ary[ 2]);
 							AddBuyList(sh, 0, ary[ 2], false);
-							SetHaveObj(HAVEOBJ_BUY_ACTING[main.AppData.Random(HAVEOBJ_BUY_ACTING.Length)]);
+							SetHaveObj(HAVEOBJ_BUY_ACTING[AppData.Random(HAVEOBJ_BUY_ACTING.Length)]);
 						}
 						continue;
 					}
@@ -410,7 +410,7 @@ namespace game
 						if (ary[ 1] == 1)
 						{
 							Regist_charaFukidashi(CHARA_FUKIDASHI_Q, 0, 1);
-							if (main.AppData.Random(100) < 80)
+							if (AppData.Random(100) < 80)
 							{
 								SetSmileCnt(ary[ 2]);
 							}
@@ -423,7 +423,7 @@ namespace game
 								Human targetCh = null;
 								if (barker_targetList.Size() > 0)
 								{
-									targetCh = (Human) barker_targetList.ElementAt(main.AppData.Random(barker_targetList.Size()));
+									targetCh = (Human) barker_targetList.ElementAt(AppData.Random(barker_targetList.Size()));
 								}
 								map.AddEffHeartFromClerk(this, targetCh, null, i, 2);
 							}
@@ -462,17 +462,17 @@ namespace game
 								}
 							}
 						}
-						if (ary[ 1] % 30 == 0 && main.AppData.Random(100) < 30)
+						if (ary[ 1] % 30 == 0 && AppData.Random(100) < 30)
 						{
 							// This turns to one of the three other directions, never the current
 							// one. With direct_ 3 and a random value of 2 the result is
 							// (3+1+2+4)%4 = 2. The +4 keeps the sum non-negative.
-							ChangeDirect((direct_ + 1 + main.AppData.Random(3) + 4) % 4);
+							ChangeDirect((direct_ + 1 + AppData.Random(3) + 4) % 4);
 						}
 						if (ary[ 1] == 1)
 						{
 							Regist_charaFukidashi(CHARA_FUKIDASHI_BURA, 0, 1);
-							if (main.AppData.Random(100) < 80)
+							if (AppData.Random(100) < 80)
 							{
 								SetSmileCnt(ary[ 2]);
 							}
@@ -483,7 +483,7 @@ namespace game
 								Human targetCh = null;
 								if (barker_targetList.Size() > 0)
 								{
-									targetCh = (Human) barker_targetList.ElementAt(main.AppData.Random(barker_targetList.Size()));
+									targetCh = (Human) barker_targetList.ElementAt(AppData.Random(barker_targetList.Size()));
 								}
 								map.AddEffHeartFromClerk(this, targetCh, work_shelf_, i, 1);
 							}
@@ -509,7 +509,7 @@ namespace game
 						}
 						else if (ary[ 1] < BARKER_NOTICE_ANIME[ 1])
 						{
-							pos_.y_ = main.AppData.GetParabolaValue(6.0f, BARKER_NOTICE_ANIME[ 1] - BARKER_NOTICE_ANIME[ 0], ary[ 1] - BARKER_NOTICE_ANIME[ 0]);
+							pos_.y_ = AppData.GetParabolaValue(6.0f, BARKER_NOTICE_ANIME[ 1] - BARKER_NOTICE_ANIME[ 0], ary[ 1] - BARKER_NOTICE_ANIME[ 0]);
 						}
 						else if (ary[ 1] < BARKER_NOTICE_ANIME[ 2])
 						{
@@ -554,7 +554,7 @@ namespace game
 							if (com == SCR_RECOMMEND_GOOD)
 							{
 								Regist_charaFukidashi(CHARA_FUKIDASHI_PUNPUN);
-								if (main.AppData.Random(100) < 80)
+								if (AppData.Random(100) < 80)
 								{
 									SetSmileCnt(ary[ 2]);
 								}
@@ -593,7 +593,7 @@ namespace game
 										ChangeSeb(9);
 									}
 									normalSeb = false;
-									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 0] == 0 && main.AppData.Random(100) < 60)
+									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 0] == 0 && AppData.Random(100) < 60)
 									{
 										SetSmileCnt(HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2);
 									}
@@ -615,7 +615,7 @@ namespace game
 										ChangeSeb(9);
 									}
 									normalSeb = false;
-									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 2] == 0 && main.AppData.Random(100) < 60)
+									if (ary[ 1] - CLERK_TALK_CLERK_TIME[ 2] == 0 && AppData.Random(100) < 60)
 									{
 										SetSmileCnt(HUMAN_ANIME[ 9][ HUMAN_ANIME[ 9].Length - 1] * 2);
 									}
@@ -746,8 +746,8 @@ namespace game
 						// Height is a parabola of peak ary[3] over ary[4] frames, plus a straight
 						// drop from ary[2] at frame 0 to 0 at the end. The parabola part is
 						// truncated to an int. y is reset to 0 when the command finishes.
-						pos_.y_ = (int) main.AppData.GetParabolaValue(ary[ 3], ary[ 4], ary[ 1]);
-						pos_.y_ += main.AppData.RateConvert(ary[ 1], 0, ary[ 4], ary[ 2], 0, true);
+						pos_.y_ = (int) AppData.GetParabolaValue(ary[ 3], ary[ 4], ary[ 1]);
+						pos_.y_ += AppData.RateConvert(ary[ 1], 0, ary[ 4], ary[ 2], 0, true);
 						ary[ 1]++;
 						if (ary[ 1] >= ary[ 4])
 						{
@@ -761,7 +761,7 @@ namespace game
 						Shelf sh = Shelf.GetShelfFromUid(ary[ 1], map_);
 						if (sh != null)
 						{
-							sh.bicycleNum_ = main.AppData.Clamp(sh.bicycleNum_ + ary[ 2], 0, 6);
+							sh.bicycleNum_ = AppData.Clamp(sh.bicycleNum_ + ary[ 2], 0, 6);
 						}
 						script_.RemoveElementAt(0);
 						continue;
@@ -821,7 +821,7 @@ namespace game
 					}
 					else if (com == SCR_REST_CLERKROOM)
 					{
-						data.GuestData gd = GetGuestData();
+						GuestData gd = GetGuestData();
 						// Up turns to right and left turns to down. Down and right stay.
 						if (direct_ == DIRECT_UP)
 						{
@@ -886,7 +886,7 @@ namespace game
 						if (script_.Size() == 0)
 						{
 							if (bririlin.common.cfg.Config.PRINT)
-								bririlin.unity.util.Log.Info("■Human.java script() ch3 ★★★スクリプトが０になってしまったので、行き先回復★★★ buyList.size() = " + buyList_.Size(), null);
+								Log.Info("■Human.java script() ch3 ★★★スクリプトが０になってしまったので、行き先回復★★★ buyList.size() = " + buyList_.Size(), null);
 							SetNextUseShelf(false, false);
 						}
 						continue;
@@ -900,7 +900,7 @@ namespace game
 							continue;
 						}
 						int[][] targetAdds = targetSh.GetBelongAddress2();
-						int min = System.Int32.MaxValue;
+						int min = int.MaxValue;
 						int minNo = - 1;
 						for (int i = 0; i < targetAdds.Length; i++)
 						{
@@ -958,7 +958,7 @@ namespace game
 							script_.RemoveElementAt(0);
 							continue;
 						}
-						data.ShelfData shelfData = targetSh.GetShelfData();
+						ShelfData shelfData = targetSh.GetShelfData();
 						if (state_ % 100 == 0)
 						{
 							bool otherShelfUser = false;
@@ -1129,7 +1129,7 @@ namespace game
 									// smaller z faces up.
 									if (shelfData.mapchipPattern_ != 0)
 									{
-										int min = System.Int32.MaxValue;
+										int min = int.MaxValue;
 										int minNo = 0;
 										int[][] belongAdds = targetSh.GetBelongAddress2();
 										for (int i = 0; i < belongAdds.Length; i++)
@@ -1176,7 +1176,7 @@ namespace game
 					{
 						if (map_.mapIndex_ == apdat_.GetNowMap().mapIndex_)
 						{
-							bririlin.unity.util.Log.Info("■Human.java script() ch1 SCR_USESHELF_ORDER_MINICLASSROOM_PRI", null);
+							Log.Info("■Human.java script() ch1 SCR_USESHELF_ORDER_MINICLASSROOM_PRI", null);
 						}
 						script_.RemoveElementAt(0);
 						// The head is removed before clearing, and then every group member, this
@@ -1215,7 +1215,7 @@ namespace game
 							GoHome();
 							continue;
 						}
-						data.ShelfData shelfData = targetSh.GetShelfData();
+						ShelfData shelfData = targetSh.GetShelfData();
 						int userPos = - 1;
 						for (int i = 0; i < targetSh.userList_.Size(); i++)
 						{
@@ -1299,7 +1299,7 @@ namespace game
 							GoHome();
 							continue;
 						}
-						data.ShelfData shelfData = targetSh.GetShelfData();
+						ShelfData shelfData = targetSh.GetShelfData();
 						if (group_.sub_.Length >= 2)
 						{
 							// At a table, only sub_[1] is placed, on the opposite side, where it
@@ -1409,7 +1409,7 @@ namespace game
 							GoHome();
 							continue;
 						}
-						data.ShelfData shelfData = targetSh.GetShelfData();
+						ShelfData shelfData = targetSh.GetShelfData();
 						sebCnt_ = 0;
 						int userDirection = targetSh.GetUseDirect(isUseOtherSide_);
 						ChangeDirect(userDirection);
@@ -1466,7 +1466,7 @@ namespace game
 										oneTakeMax = AppData.ClampMax(oneTakeMax, 3);
 										if (oneTakeMax > 1)
 										{
-											tempTakeNum = 1 + main.AppData.Random(oneTakeMax);
+											tempTakeNum = 1 + AppData.Random(oneTakeMax);
 										}
 									}
 								}
@@ -1779,7 +1779,7 @@ namespace game
 							GoHome();
 							continue;
 						}
-						data.ShelfData shelfData = targetSh.GetShelfData();
+						ShelfData shelfData = targetSh.GetShelfData();
 						if (shelfData.GetMapchipData().spShelfInfo_ == 19)
 						{
 							int[][] targetAdds = targetSh.GetBelongAddress2();
@@ -1798,7 +1798,7 @@ namespace game
 								continue;
 							}
 						}
-						data.MapchipData mp = shelfData.GetMapchipData();
+						MapchipData mp = shelfData.GetMapchipData();
 						if (mp.spShelfInfo_ == 18)
 						{
 							if (seb_ != SEB_NORMAL)
@@ -1944,7 +1944,7 @@ namespace game
 								}
 								targetSh.CountGuestUse(this);
 								StockExp(targetSh);
-								if (main.AppData.Random(100) < 50)
+								if (AppData.Random(100) < 50)
 								{
 									SetSmileCnt(30);
 								}
@@ -1952,7 +1952,7 @@ namespace game
 								{
 									targetSh.userGroupList_.RemoveElementFast(group_);
 									// The next shelf use picks a random side.
-									isUseOtherSide_ = main.AppData.Random(2) == 0;
+									isUseOtherSide_ = AppData.Random(2) == 0;
 								}
 								ChangeSeb(SEB_NORMAL);
 								for (int i = 1; i < group_.sub_.Length; i++)
@@ -1998,7 +1998,7 @@ namespace game
 					{
 						script_.RemoveElementAt(0);
 						Map map = this.map_;
-						data.StoreFormData storeFormData = map.store_.GetStoreFormData();
+						StoreFormData storeFormData = map.store_.GetStoreFormData();
 						if (com == SCR_ACT_SHOP_IN)
 						{
 							if (seb_ == SEB_BYCLE)
@@ -2049,7 +2049,7 @@ namespace game
 					{
 						script_.RemoveElementAt(0);
 						Map map = this.map_;
-						data.StoreFormData storeFormData = map.store_.GetStoreFormData();
+						StoreFormData storeFormData = map.store_.GetStoreFormData();
 						if (storeFormData.regiType_ == REGITYPE_SELFPAY)
 						{
 							AddCommandActShopReturn();
@@ -2169,7 +2169,7 @@ namespace game
 						Shelf sh = Shelf.GetShelfFromUid(ary[ 1], map_);
 						if (sh != null)
 						{
-							data.GoodsData gd = null;
+							GoodsData gd = null;
 							// backyardP_[5] caches the goods id, with -1 meaning none chosen yet.
 							// If no cook goods exist, the command is dropped. Counting runs from
 							// [2] up to [2] plus ary[2].

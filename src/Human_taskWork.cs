@@ -914,8 +914,8 @@ namespace game
 						ChangeDirect(toD);
 					}
 					AddCommandItemChangeState(Item.STATE_GETUP);
-					AddCommandSmile(main.AppData.EFTIME_GETTRESURE[main.AppData.EFTIME_GETTRESURE.Length-1]);
-					AddCommandSebStop(main.AppData.EFTIME_GETTRESURE[main.AppData.EFTIME_GETTRESURE.Length-1],9,HUMAN_ANIME[9][0]+1);
+					AddCommandSmile(AppData.EFTIME_GETTRESURE[AppData.EFTIME_GETTRESURE.Length-1]);
+					AddCommandSebStop(AppData.EFTIME_GETTRESURE[AppData.EFTIME_GETTRESURE.Length-1],9,HUMAN_ANIME[9][0]+1);
 					AddCommandItemChangeState(Item.STATE_DELETE);
 					AddCommandChangeSeb (SEB_NORMAL);
 					AddCommandDecreasePhysical(12,-1);
